@@ -1,0 +1,241 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Bet slider popup. The minimum comes from CurrentBet and the maximum from RaiseValue.
+/// </summary>
+public class BetPopUpHandler : MonoBehaviour
+{
+    public static BetPopUpHandler instance;
+
+    #region UI References
+    [Header("UI References")]
+    public InputField RaiseAmount_InputField;
+    public Slider       RaiseScrollBar;
+    public Image       ScrollFill_Image;
+    public Text        MaxAmountText;
+    public Text        MinAmountText;
+    #endregion
+
+    #region private Variables
+    [Header("RaisePopUp private Variables")]
+    private double     MaxAmount;
+    private double     MinAmount;
+    private double     UserAmount;
+
+    private bool       doChange;
+    private float      LastScrollValue;
+    #endregion
+
+    #region Public Variables
+    [Header("RaisePopUp public Variables")]
+    public double      RaiseAmount;
+    #endregion
+
+    public GameObject IstButton;
+    public GameObject IIndButton;
+    public GameObject IIIrdButton;
+    public GameObject IVthButton;
+
+    public GameObject potButton;
+    public GameObject halfPotButton;
+    public GameObject allInButton;
+
+    #region UNITY CALLBACK METHODS
+
+    /// <summary>
+    /// Limits must be loaded before the slider is reset. LastScrollValue is set to 0 first, so
+    /// CalculateAmount sees a value of 0 and snaps to the minimum. Any exception is only logged,
+    /// which can leave the popup partly filled.
+    /// </summary>
+    void OnEnable()
+    {
+        try
+        {
+            instance = this;
+            AssignPopUpValues();
+            RaiseScrollBar.value = 0;
+            LastScrollValue = RaiseScrollBar.value;
+            OnScrollValueChange();
+            AssignNewButtonValue((int)MaxAmount);
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex.Message);
+        }
+    }
+
+    /// <summary>
+    /// Pot and half-pot labels come from the current pot and all-in from maxValue. For example, a
+    /// pot of 300 gives 300 and 150.
+    /// </summary>
+    void AssignNewButtonValue(int maxValue)
+    {
+        double potAmount = UpdateAmountOfUserResponse.instance.PotAmount;
+        potButton.transform.GetChild(0).GetComponent<Text>().text       = (potAmount).ToString("F0");
+        halfPotButton.transform.GetChild(0).GetComponent<Text>().text   = (potAmount / 2).ToString("F0");
+        allInButton.transform.GetChild(0).GetComponent<Text>().text     = (maxValue).ToString("F0");
+
+    }
+    /// <summary>
+    /// Integer division. For example, 1000 gives 250, 500, 750 and 1000, while 10 gives 2, 5, 7 and
+    /// 10.
+    /// </summary>
+    void AssignButtonValue(int value)
+    {
+        IstButton.transform.GetChild(0).GetComponent<Text>().text = (value / 4).ToString();
+        IIndButton.transform.GetChild(0).GetComponent<Text>().text = (value / 2).ToString();
+        IIIrdButton.transform.GetChild(0).GetComponent<Text>().text = ((value * 3) / 4).ToString();
+        IVthButton.transform.GetChild(0).GetComponent<Text>().text = (value).ToString();
+    }
+
+    public void OnClickHalfPotBtn()
+    {
+        // The slider is placed at half of pot/max. The amount itself is taken from the button
+        // label, not from the slider position.
+        RaiseScrollBar.value = (float)(UpdateAmountOfUserResponse.instance.PotAmount / MaxAmount) * 0.5f;
+        SetAmountValueOnBtnClick(halfPotButton.transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    public void OnClickFullPotBtn()
+    {
+        RaiseScrollBar.value = (float)(UpdateAmountOfUserResponse.instance.PotAmount / MaxAmount);
+        SetAmountValueOnBtnClick(potButton.transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    public void OnClickAllInBtn()
+    {
+        RaiseScrollBar.value = 1;
+        SetAmountValueOnBtnClick(allInButton.transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    public void OnClickFirstBetBtn()
+    {
+        RaiseScrollBar.value = 0.25f;
+        SetAmountValueOnBtnClick(IstButton.transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    public void OnClickIIndBetBtn()
+    {
+        RaiseScrollBar.value = 0.5f;
+        SetAmountValueOnBtnClick(IIndButton.transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    public void OnClickIIIrdBetBtn()
+    {
+        RaiseScrollBar.value = 0.75f;
+        SetAmountValueOnBtnClick(IIIrdButton.transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    public void OnClickIVthBetBtn()
+    {
+        RaiseScrollBar.value = 1;
+        SetAmountValueOnBtnClick(IVthButton.transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    /// <summary>
+    /// Labels must hold whole numbers. If parsing fails, the error is logged and the amount, fill
+    /// and field keep their previous values.
+    /// </summary>
+    void SetAmountValueOnBtnClick(string BetAmt)
+    {
+        try
+        {
+            RaiseAmount = int.Parse(BetAmt);
+            ScrollFill_Image.fillAmount = RaiseScrollBar.value;
+            RaiseAmount_InputField.text = BetAmt;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex.Message);
+        }
+
+    }
+
+    public void OnScrollValueChange()
+    {
+        try
+        {
+            ScrollFill_Image.fillAmount = RaiseScrollBar.value;
+            CalculateAmount();
+            RaiseAmount_InputField.text = RaiseAmount.ToString();
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex.Message);
+        }
+    }
+
+    /// <summary>
+    /// Exactly 0 or 1 snaps to min or max. In between, the amount moves by range × slider delta and
+    /// is truncated at every step. For example, with min 100 and max 1100, moving from 0.2 to 0.35
+    /// adds 150. A set doChange skips one step and clears itself.
+    /// </summary>
+    void CalculateAmount()
+    {
+        try
+        {
+            if (RaiseScrollBar.value == 0)
+            {
+                RaiseAmount = MinAmount;
+            }
+            else if (RaiseScrollBar.value == 1)
+            {
+                RaiseAmount = MaxAmount;
+            }
+            else if (doChange == false)
+            {
+
+                if (RaiseScrollBar.value > LastScrollValue)
+                {
+                    RaiseAmount += (MaxAmount - MinAmount) * (RaiseScrollBar.value - LastScrollValue);
+                }
+                else if (RaiseScrollBar.value < LastScrollValue)
+                {
+                    // The delta is negative here, so the same formula lowers the amount.
+                    RaiseAmount += (MaxAmount - MinAmount) * (RaiseScrollBar.value - LastScrollValue);
+                }
+                RaiseAmount = (int)RaiseAmount;
+            }
+            else
+            {
+                doChange = false;
+            }
+            LastScrollValue = RaiseScrollBar.value;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex.Message);
+        }
+    }
+
+
+    /// <summary>
+    /// The amount starts at the minimum. If reading the limits fails, the error is logged and the
+    /// old limits remain.
+    /// </summary>
+    public void AssignPopUpValues()
+    {
+        try
+        {
+            MaxAmount = TurnStatusResponse.instance.RaiseValue;
+            MinAmount = TurnStatusResponse.instance.CurrentBet;
+            Debug.Log("____Raise Amount : "+TurnStatusResponse.instance.RaiseValue);
+            Debug.Log("_____MinRaiseValue Amount : "+TurnStatusResponse.instance.MinRaiseValue);
+            //==========================UI Values=============
+            MaxAmountText.text = MaxAmount.ToString("F0");
+            MinAmountText.text = MinAmount.ToString("F0");
+            RaiseAmount = MinAmount;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex.Message);
+        }
+    }
+
+    #endregion
+
+}
