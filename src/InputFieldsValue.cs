@@ -265,6 +265,11 @@ public class InputFieldsValue : MonoBehaviour
         }
     }
 
+    public void NavigateToSceneWithDelay()
+    {
+        SceneManager.LoadScene(NavigateToScene);
+    }
+
     public void DisconnectConnection()
     {
         Debug.Log("OnUserCountChange ");

@@ -52,7 +52,7 @@ public class Splash : MonoBehaviour {
         WWWForm form = new WWWForm();
         form.AddField("device_type", "android");
         Debug.Log("Sending request");
-        WWW checkUpdatesRequest = new WWW("http://203.0.113.10/primepoker_admin/index.php/Web_service/getversion", form);
+        WWW checkUpdatesRequest = new WWW(ServiceURL.BaseURL + "getversion", form);
         yield return checkUpdatesRequest;
 
         Debug.Log(checkUpdatesRequest.text);

@@ -1,0 +1,27 @@
+using System;
+using System.IO;
+using SimpleJSON;
+
+/// <summary>
+/// The web service's addresses. BaseURL (read from settings.json, ends with "/") has a service name
+/// appended by the callers; PlayerDetails and GetFooterValue are full addresses built from it.
+/// </summary>
+public static class ServiceURL
+{
+    static JSONNode settings = JSON.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
+
+    public static string BaseURL = settings["WebServiceURL"].Value;
+
+    // Appended to BaseURL by the callers.
+    public static string MasterData = "getmasterdata";
+
+    public static string PlayerDetails
+    {
+        get { return BaseURL + "userdetail"; }
+    }
+
+    public static string GetFooterValue
+    {
+        get { return BaseURL + "getfootervalue"; }
+    }
+}

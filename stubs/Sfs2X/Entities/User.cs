@@ -1,0 +1,20 @@
+// Stands in for the SmartFox client API's User: the server's id and name of a user.
+namespace Sfs2X.Entities
+{
+    public class User
+    {
+        public int Id { get; private set; }
+        public string Name { get; private set; }
+
+        public User(int id, string name)
+        {
+            Id = id;
+            Name = name;
+        }
+
+        public override string ToString()
+        {
+            return "[User: " + Name + ", Id: " + Id + "]";
+        }
+    }
+}
