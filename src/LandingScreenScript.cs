@@ -49,12 +49,6 @@ public class LandingScreenScript : MonoBehaviour
         ZoneAndNavigationManager._GamePlayZone = ZoneName;
     }
 
-    void OnDisable()
-    {
-        // InvitedFriendsInfo tells the lobby from the InviteFriends scene by this being null.
-        instance = null;
-    }
-
     #region News And Best Scores
     /// <summary>
     /// moneyType is "Virtual" or "Real" (CenterPanelManager_Landing's tabs).

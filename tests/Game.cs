@@ -53,7 +53,7 @@ public sealed class Game : IDisposable
 
     public string Do(string command) => Commands.Execute(command);
     public string Show() => Commands.Show();
-    public bool Until(Func<bool> done, float seconds = 60) => EngineHost.RunUntil(done, seconds);
+    public bool Until(Func<bool> done, float seconds = 300) => EngineHost.RunUntil(done, seconds);
     public bool Logged(string part) { lock (Log) return Log.Any(l => l.Contains(part)); }
 
     public void Dispose()

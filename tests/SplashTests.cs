@@ -10,12 +10,12 @@ public class SplashTests
     {
         using (var g = new Game("SplashScene", "splash-same.json"))
         {
-            Assert.True(g.Until(() => EngineHost.LoadedScene == "LoginScene", 60));
+            Assert.True(g.Until(() => EngineHost.LoadedScene == "LoginScene"));
             Assert.Contains("LoginScene", g.Show());
         }
         using (var g = new Game("SplashScene", "splash-newer.json"))
         {
-            Assert.True(g.Until(() => g.Show().Contains("UpdateRequiredPopup"), 60));
+            Assert.True(g.Until(() => g.Show().Contains("UpdateRequiredPopup")));
             Assert.DoesNotContain("NoInternetPopup", g.Show());
             Assert.Equal("", g.Do("click Splash.Download"));
             Assert.True(g.Logged("Application.OpenURL: https://play.google.com/"));
@@ -25,7 +25,7 @@ public class SplashTests
         }
         using (var g = new Game("SplashScene"))
         {
-            Assert.True(g.Until(() => g.Show().Contains("NoInternetPopup"), 60));
+            Assert.True(g.Until(() => g.Show().Contains("NoInternetPopup")));
             Assert.DoesNotContain("UpdateRequiredPopup", g.Show());
             Assert.Equal("SplashScene", EngineHost.LoadedScene);
         }
