@@ -1,5 +1,5 @@
 // The player's actions, one a line, standing in for touches:
-//   click [GoName/]Component.Method [args]   what a button wired to that method does
+//   click [GoName/]Component.Method [args]   what a button wired to that method does (GoName#2: the 2nd of that name)
 //   set [GoName/]Component.field value       typing, sliding, ticking, picking (fires the listeners)
 //   wait seconds                              runs frames for that much game time
 //   show                                      the visible state of the loaded scene
@@ -179,6 +179,9 @@ namespace Host
             member = null; error = null;
             int slash = target.LastIndexOf('/');
             string goName = slash < 0 ? null : target.Substring(0, slash);
+            // "GoName#2/...": the 2nd active one of that name (rows cloned from one prefab share a name).
+            int nth = 0, hash = goName == null ? -1 : goName.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(goName.Substring(hash + 1), out nth)) goName = goName.Substring(0, hash);
             string rest = target.Substring(slash + 1);
             int dot = rest.IndexOf('.');
             if (dot < 0) { error = "error: expected Component.member, got " + target; return null; }
@@ -195,6 +198,7 @@ namespace Host
                     if (go.activeInHierarchy) found.Add(c); else inactive = true;
                 }
             }
+            if (nth > 0) { if (nth <= found.Count) return found[nth - 1]; found.Clear(); }
             if (found.Count == 1) return found[0];
             if (found.Count > 1)
                 error = "error: several " + typeName + ", name one: " + string.Join(", ", found.Select(c => c.gameObject.name + "/" + typeName));
@@ -255,6 +259,8 @@ namespace Host
                     case Dropdown d:
                         what.Add("dropdown \"" + (d.value >= 0 && d.value < d.options.Count ? d.options[d.value].text : "") + "\""); break;
                     case Image i when i.sprite != null && !string.IsNullOrEmpty(i.sprite.name): what.Add("image " + i.sprite.name); break;
+                    case Image i when i.sprite != null && i.sprite.texture != null:   // a picture loaded at run time (no name)
+                        what.Add("image (" + i.sprite.texture.width + "x" + i.sprite.texture.height + ")"); break;
                     case Button b:
                         var label = b.GetComponentInChildren<Text>();
                         what.Add("button" + (label != null && !string.IsNullOrEmpty(label.text) ? " \"" + label.text + "\"" : "") + (b.interactable ? "" : " (disabled)") + (SceneKit.Wiring.TryGetValue(b, out var cmd) ? " -> click " + cmd : ""));

@@ -17,6 +17,7 @@ namespace Host
             string scene = "SplashScene";
             string user = Setting("UserName", "player1"), id = Setting("UserId", "1"),
                 password = Setting("Password", "secret"), timeZone = Setting("TimeZone", "+05:30");
+            string zone = null, room = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -26,10 +27,14 @@ namespace Host
                     case "--id": id = args[i + 1]; break;
                     case "--password": password = args[i + 1]; break;
                     case "--timezone": timeZone = args[i + 1]; break;
+                    case "--zone": zone = args[i + 1]; break;
+                    case "--room": room = args[i + 1]; break;
+                    case "--picture": Kakera.Unimgpicker.PathToReturn = args[i + 1]; break;   // the image file the device picker hands back
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
             SetCredentials(user, id, password, timeZone);
+            SetTable(scene, zone, room);
             Commands.RealTime = true;
             Scenes.RegisterAll();
             EngineHost.LoadScene(scene);
@@ -69,6 +74,15 @@ namespace Host
             UserData.user_id = id;
             UserData.Password = password;
             UserData.timeZone = timeZone;
+        }
+
+        // The table a table scene joins (what the lobby sets before loading it): given, or for the
+        // TexasHoldEm scene the lobby zone's cash table "HoldemTable1".
+        public static void SetTable(string scene, string zone = null, string room = null)
+        {
+            if (zone == null && room == null && scene != "TexasHoldEm") return;
+            ZoneAndNavigationManager._GamePlayZone = zone ?? ZoneAndNavigationManager._LandingZoneName;
+            ZoneAndNavigationManager._RoomToJoin = room ?? "HoldemTable1";
         }
 
         public static void SetCredentials() =>

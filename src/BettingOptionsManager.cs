@@ -283,7 +283,7 @@ public class BettingOptionsManager : MonoBehaviour
         for (k = 0; k < BG.transform.childCount; k++)
         {
             Debug.Log("Already Child :  " + k);
-            BG.transform.GetChild(k).GetComponent<Text>().text = ConnectionAndResponseScript.instance.MessageList[0];
+            BG.transform.GetChild(k).GetComponent<Text>().text = ConnectionAndResponseScript.instance.MessageList[k];
         }
         // k carries on from the first loop, so new Text objects are created only for messages
         // beyond the current child count. Children are never removed here.

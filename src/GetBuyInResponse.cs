@@ -23,5 +23,6 @@ public class GetBuyInResponse : MonoBehaviour
 
     public void OnValueAssign()
     {
+        CreatePrivateTableController.instance.AssignBuyInValueInitialy();
     }
 }

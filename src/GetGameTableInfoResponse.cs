@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Turns the cash-table arrays into list rows. The arrays are parallel and indexed by table.
-/// A row prefab holds a Button and five Text children: name, game type, blinds, buy-in, players.
+/// A row prefab holds five Text children (name, game type, blinds, buy-in, players) and a Button.
 /// </summary>
 public class GetGameTableInfoResponse : MonoBehaviour {
 
@@ -61,7 +61,7 @@ public class GetGameTableInfoResponse : MonoBehaviour {
             item.transform.GetChild(3).GetComponent<Text>().text = BuyIn[i];
             item.transform.GetChild(4).GetComponent<Text>().text = JoinPlayers[i] + "/" + MaxPlayers[i];
             int index = i;
-            item.GetComponent<Button>().onClick.AddListener(() => OnTableItemClick(index));
+            item.GetComponentInChildren<Button>(true).onClick.AddListener(() => OnTableItemClick(index));
             TableEntryList.Add(item);
         }
     }

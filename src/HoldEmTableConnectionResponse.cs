@@ -99,6 +99,24 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         AssignBlindTypeValue(newObj);
     }
 
+    void Start()
+    {
+        Initialize();
+        CheckConnectionStatus();
+        SmartFoxConnection.Connection = smartFox;
+        RegisterListeners();
+        if (smartFox.IsConnected)
+            SendLoginRequest();
+        else
+            smartFox.Connect(ServerIP, ServerPort);
+    }
+
+    void FixedUpdate()
+    {
+        if (smartFox != null)
+            smartFox.ProcessEvents();
+    }
+
     void RemoveAllEventListeners()
     {
         try
@@ -124,6 +142,15 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
             smartFox = SmartFoxConnection.Connection;
             // Register callback delegate for extension response
             smartFox.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnExtensionResponse);
+            smartFox.AddEventListener(SFSEvent.CONNECTION, OnConnection);
+            smartFox.AddEventListener(SFSEvent.CONNECTION_LOST, OnConnectionLost);
+            smartFox.AddEventListener(SFSEvent.LOGIN, OnLogin);
+            smartFox.AddEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
+            smartFox.AddEventListener(SFSEvent.LOGOUT, OnLogOut);
+            smartFox.AddEventListener(SFSEvent.ROOM_JOIN, OnJoinRoom);
+            smartFox.AddEventListener(SFSEvent.ROOM_JOIN_ERROR, OnJoinRoomError);
+            smartFox.AddEventListener(SFSEvent.USER_COUNT_CHANGE, OnUserCountChange);
+            smartFox.AddEventListener(SFSEvent.USER_EXIT_ROOM, OnUserExitRoom);
             registered = true;
         }
         catch (System.Exception ex)
@@ -249,6 +276,7 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         GetFooterValue();
         SendGetGameTablesInfoRequest();
         SendAllDropDownDataRequest(0);
+        SendTournamentInfoRequest();
     }
 
     void SendTournamentInfoRequest()
@@ -485,6 +513,7 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
                 if (response.GetBool("dbResult"))
                 {
                     sitAndGoPanel.SetActive(true);
+                    AssignBlindTypeValue(response);
                     AssignStartingChipAndBlind(response);
                 }
                 else

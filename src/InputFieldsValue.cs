@@ -752,14 +752,13 @@ public class InputFieldsValue : MonoBehaviour
                 Debug.Log("Going In For GetCountry for User");
 
                 // Country is applied before state and city because the state request reads the
-                // selected country.
+                // selected country. The saved state and city are set first: selecting the country
+                // requests its states with them.
                 PlayerCountryID = data["country_details_id"].AsInt;
+                PlayerStateID = data["state_details_id"].AsInt;
+                PlayerCityID=data["city_details_id"].AsInt;
                 SetCountryValue(PlayerCountryID);
 
-                PlayerStateID = data["state_details_id"].AsInt;
-                OnCountryChange();
-
-                PlayerCityID=data["city_details_id"].AsInt;
                 OnStateChange();
 
                 // IndexOf gives -1 for an id that is not in the list, so the + 1 lands on 0, the
@@ -822,7 +821,7 @@ public class InputFieldsValue : MonoBehaviour
     }
 
     /// <summary>
-    /// OnCountryChange runs after the try whether or not the selection succeeded.
+    /// A changed selection runs OnCountryChange through the dropdown's listener.
     /// </summary>
     void SetCountryValue(int playerCountryID)
     {
@@ -838,16 +837,14 @@ public class InputFieldsValue : MonoBehaviour
         {
             Debug.Log("Exception in SetCountryValue " + e.Message);
         }
-        OnCountryChange();
     }  
 
     /// <summary>
-    /// Selecting the state also loads its cities through OnStateChange.
+    /// Selecting the state also loads its cities through OnStateChange (the dropdown's listener).
     /// </summary>
     void SetStateValue(int playerStateID)
     {
-          state.value = State_id.IndexOf(playerStateID) + 1;
-            OnStateChange();
+          Debug.Log("DBG SetStateValue " + playerStateID + " idx " + State_id.IndexOf(playerStateID) + " cur " + state.value + " n " + state.options.Count); state.value = State_id.IndexOf(playerStateID) + 1;
     }
 
     void SetCityValue(int playerCityID)
@@ -899,14 +896,14 @@ public class InputFieldsValue : MonoBehaviour
 
     /// <summary>
     /// Value 0 is the placeholder, so no state request is made until a real country is chosen.
-    /// State and city are cleared first so that an old state never sits under a new country.
+    /// State and city are cleared first so that an old state never sits under a new country; the
+    /// saved ones (GetUserDetail) are kept until the first state list has come.
     /// </summary>
     public void OnCountryChange()
     {
         ResetState();
         ResetCity();
-        PlayerStateID = 0;
-        PlayerCityID = 0;
+        if (StateFlag) { PlayerStateID = 0; PlayerCityID = 0; }
         if (Country.value!=0)
         {
             // This stores the dropdown index, not a country id.

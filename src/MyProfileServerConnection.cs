@@ -29,6 +29,19 @@ public class MyProfileServerConnection : MonoBehaviour
 	{
 		_MyProfileServerConnection = this;
 	}
+
+	void Start()
+	{
+		Initialize();
+		CheckConnectionStatus();
+		RegisterListeners();
+		if (!SmartFoxConnection.IsInitialized) smartFox.Connect(ServerIP, ServerPort); else SendLoginRequest();
+	}
+
+	void Update()
+	{
+		smartFox.ProcessEvents();
+	}
 	
 	void CheckConnectionStatus()
 	{

@@ -87,6 +87,7 @@ public class PrivateTableConnectionResponse : MonoBehaviour
 
         Initialize();
         RegisterListeners();
+        if (smartFox.LastJoinedRoom != null) GetAllMyInvitationPrivateTablesInfo();
 
         if (UserData.LastLevel == "Personal_profile" || UserData.LastLevel == "InviteFriends")
         {
@@ -271,6 +272,7 @@ public class PrivateTableConnectionResponse : MonoBehaviour
 
                 FillDropDownPrivateTableResponse.instance.tableCharge = dataObject.GetDouble("charge");
                 tableCharge = (int)dataObject.GetDouble("charge");
+                CreatePrivateTableController.instance.AssignTableCharge();
                 break;
             case GET_PRIVATE_TBALE_ID:
                 Debug.Log("Response of GetPrivateTableId " + dataObject.GetDump());

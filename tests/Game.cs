@@ -29,7 +29,10 @@ public sealed class Game : IDisposable
     static readonly string webAuthority = new Uri(ServiceURL.BaseURL).Authority;
 
     // replyFiles: names under tests/replies, merged; none = no server at all (nothing answers).
-    public Game(string scene, params string[] replyFiles)
+    public Game(string scene, params string[] replyFiles) : this(scene, null, replyFiles) { }
+
+    // room: the table room a table scene joins (null: the start's default, see Program.SetTable).
+    public Game(string scene, string room, string[] replyFiles)
     {
         SmartFoxConnection.Connection?.Disconnect();
         EngineHost.Reset();
@@ -47,6 +50,7 @@ public sealed class Game : IDisposable
             f.SetValue(null, ((string)f.GetValue(null))?.Replace(webAuthority, "127.0.0.1:" + http));
         Scenes.RegisterAll();
         Program.SetCredentials();
+        Program.SetTable(scene, null, room);
         EngineHost.LoadScene(scene);
         EngineHost.Frame();
     }

@@ -15,12 +15,21 @@
 //   "http": { "/PATH": BODY },              // any method; the path only (query and body ignored)
 //   "httpStatus": { "/PATH": 500 }          // optional, default 200; unlisted paths give 404
 // }
+// An http/httpStatus key may also name form fields: "/PATH?field=value&field2=value2" answers a request
+//   to PATH whose posted form fields (URL-encoded) or query have all those values; the key naming the
+//   most fields wins, else the plain "/PATH" answers (e.g. "/Web_service/getmasterdata?pkey=gender").
+// "httpDelay": { "/PATH": 0.5 } (optional) answers that key only after so many seconds (real time), e.g. so
+//   that one reply comes after the others.
 // REPLIES is a list of batches [[REPLY, ...], [REPLY, ...], ...] or one batch [REPLY, ...].
 //   The n-th call of a command (counted over the whole run, all users) gets the n-th batch, the
 //   n-th join of a room likewise; after the last batch the last one repeats (end with [] to stop).
 // REPLY is { "cmd": "NAME", "params": { ... }, "toRoom": false }
 //   cmd defaults to the request's command; params default to {}; toRoom true sends it to everyone
 //   in the sender's room (sender included), else to the sender only. onJoin replies follow ROOM_JOIN.
+//   "after": seconds (optional) holds a reply and the rest of its batch back that long after the reply
+//   before it (the server's own timers: a turn's clock, the pause before the next hand).
+//   { "disconnect": "idle" } instead ends the user's connection: the client gets CONNECTION_LOST with that
+//   reason ("idle" as at the server's idle timeout, "kick", ...), then the socket closes.
 // BODY: a JSON value sent as JSON (application/json), or a string sent as plain text.
 // params values keep their type on the wire. A key may name it: "Seat_no:int": 3,
 //   "Amount:double": 10, "Cards:int[]": [1, 2], "Name:utf": "x", "Info:obj": {...}. Types: bool, int,

@@ -22,6 +22,8 @@ namespace StandIn
             public string Cmd;          // null: the command of the request
             public JsonObject Params;   // wire form: every key "name:type"
             public bool ToRoom;
+            public double After;        // seconds (real time) to wait after the batch's previous reply
+            public string Disconnect;   // not null: end the user's connection with this reason instead
         }
 
         class RoomRec
@@ -57,6 +59,7 @@ namespace StandIn
         readonly Dictionary<string, int> calls = new Dictionary<string, int>();
         readonly Dictionary<string, JsonNode> http = new Dictionary<string, JsonNode>();
         readonly Dictionary<string, int> httpStatus = new Dictionary<string, int>();
+        readonly Dictionary<string, double> httpDelay = new Dictionary<string, double>();
         readonly List<Conn> conns = new List<Conn>();
         readonly object gate = new object();
         TcpListener tcp;
@@ -96,6 +99,8 @@ namespace StandIn
                 http[h.Key] = h.Value;
             foreach (KeyValuePair<string, JsonNode> h in Obj(merged["httpStatus"]))
                 httpStatus[h.Key] = (int)h.Value;
+            foreach (KeyValuePair<string, JsonNode> h in Obj(merged["httpDelay"]))
+                httpDelay[h.Key] = (double)h.Value;
         }
 
         public StandInServer(string replyFileOrJson, int tcpPort, int httpPort)
@@ -164,6 +169,8 @@ namespace StandIn
                 Cmd = (string)n["cmd"],
                 Params = Typed(n["params"] == null ? new JsonObject() : n["params"].AsObject()),
                 ToRoom = n["toRoom"] != null && (bool)n["toRoom"],
+                After = n["after"] == null ? 0 : (double)n["after"],
+                Disconnect = (string)n["disconnect"],
             };
         }
 
@@ -374,15 +381,40 @@ namespace StandIn
             int n;
             calls.TryGetValue(counter, out n);
             calls[counter] = n + 1;
-            foreach (Reply r in batches[Math.Min(n, batches.Count - 1)])
+            List<Reply> batch = batches[Math.Min(n, batches.Count - 1)];
+            int timed = batch.FindIndex(r => r.After > 0);
+            foreach (Reply r in timed < 0 ? batch : batch.Take(timed))
+                SendReply(me, r, cmd);
+            if (timed >= 0)
+                // The server's own timers (a turn's clock, the pause after a hand): the rest of the
+                // batch goes out in order, each reply its "after" seconds after the one before it.
+                new Thread(() =>
+                {
+                    foreach (Reply r in batch.Skip(timed))
+                    {
+                        Thread.Sleep(TimeSpan.FromSeconds(r.After));
+                        lock (gate)
+                            SendReply(me, r, cmd);
+                    }
+                }) { IsBackground = true, Name = "stand-in timer" }.Start();
+        }
+
+        void SendReply(UserRec me, Reply r, string cmd)
+        {
+            if (r.Disconnect != null)
             {
-                JsonObject msg = new JsonObject { ["e"] = "ext", ["cmd"] = r.Cmd ?? cmd, ["p"] = r.Params.DeepClone() };
-                if (r.ToRoom && me.Room != null)
-                    foreach (UserRec u in me.Room.Users.ToList())
-                        Send(u.Conn, msg);
-                else
-                    Send(me.Conn, msg);
+                // The server ends the session (an idle timeout, a kick): the client sees CONNECTION_LOST
+                // with this reason, then the socket closes.
+                Send(me.Conn, new JsonObject { ["e"] = "lost", ["reason"] = r.Disconnect });
+                me.Conn.Client.Close();
+                return;
             }
+            JsonObject msg = new JsonObject { ["e"] = "ext", ["cmd"] = r.Cmd ?? cmd, ["p"] = r.Params.DeepClone() };
+            if (r.ToRoom && me.Room != null)
+                foreach (UserRec u in me.Room.Users.ToList())
+                    Send(u.Conn, msg);
+            else
+                Send(me.Conn, msg);
         }
 
         void LeaveRoom(UserRec me, bool tellSelf)
@@ -433,14 +465,18 @@ namespace StandIn
                 while (true)
                 {
                     HttpListenerContext ctx = web.GetContext();
-                    try
+                    // Each request on its own thread: a delayed answer (httpDelay) holds back no other.
+                    new Thread(() =>
                     {
-                        Answer(ctx);
-                    }
-                    catch (Exception e)
-                    {
-                        Say("http error: " + e.Message);
-                    }
+                        try
+                        {
+                            Answer(ctx);
+                        }
+                        catch (Exception e)
+                        {
+                            Say("http error: " + e.Message);
+                        }
+                    }) { IsBackground = true, Name = "stand-in http answer" }.Start();
                 }
             }
             catch (Exception)
@@ -449,11 +485,42 @@ namespace StandIn
             }
         }
 
+        // The reply key for a request: "/PATH?field=value&..." when the request's form fields (URL-encoded
+        // body) or query have all those values (the one naming the most fields wins), else "/PATH".
+        string MatchKey(HttpListenerRequest req)
+        {
+            string path = req.Url.AbsolutePath, best = path;
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            string form = req.HasEntityBody ? new StreamReader(req.InputStream, req.ContentEncoding).ReadToEnd() : "";
+            foreach (string pair in (req.Url.Query.TrimStart('?') + "&" + form).Split('&', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] kv = pair.Split('=', 2);
+                fields[WebUtility.UrlDecode(kv[0])] = kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : "";
+            }
+            int most = 0;
+            foreach (string key in http.Keys)
+            {
+                if (!key.StartsWith(path + "?"))
+                    continue;
+                string[] wanted = key.Substring(path.Length + 1).Split('&');
+                string value;
+                if (wanted.Length > most && wanted.All(w => fields.TryGetValue(w.Split('=', 2)[0], out value) && value == (w.Contains('=') ? w.Split('=', 2)[1] : "")))
+                {
+                    best = key;
+                    most = wanted.Length;
+                }
+            }
+            return best;
+        }
+
         void Answer(HttpListenerContext ctx)
         {
-            string path = ctx.Request.Url.AbsolutePath;
+            string path = MatchKey(ctx.Request);
             JsonNode body;
             byte[] bytes;
+            double delay;
+            if (httpDelay.TryGetValue(path, out delay))
+                Thread.Sleep(TimeSpan.FromSeconds(delay));
             if (http.TryGetValue(path, out body))
             {
                 int status;
@@ -468,7 +535,7 @@ namespace StandIn
                 bytes = Encoding.UTF8.GetBytes("no reply listed for " + path);
             }
             lock (gate)
-                Say("http " + ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " -> " + ctx.Response.StatusCode);
+                Say("http " + ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " -> " + ctx.Response.StatusCode + (path.Contains("?") ? " (" + path + ")" : ""));
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();

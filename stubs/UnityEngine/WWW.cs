@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's WWW and WWWForm (real HTTP through HttpClient), written from the game's callers.
+// Stand-in for the Unity engine's WWW and WWWForm (real HTTP through HttpClient; a file:// URL reads the local file),
+// written from the game's callers.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -60,6 +61,14 @@ namespace UnityEngine
         WWW(string url, WWWForm form, byte[] postData, Dictionary<string, string> headers)
         {
             urlValue = url;
+            if (url != null && url.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
+            {
+                string path = url.Substring(5);
+                while (path.StartsWith("//")) path = path.Substring(1);   // "file:///" + "/dir/x.png" -> "/dir/x.png"
+                try { Finish(System.IO.File.ReadAllBytes(path), null); }
+                catch (Exception e) { Finish(null, e.Message); }
+                return;
+            }
             HttpRequestMessage request;
             try
             {
