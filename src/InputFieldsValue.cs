@@ -844,7 +844,7 @@ public class InputFieldsValue : MonoBehaviour
     /// </summary>
     void SetStateValue(int playerStateID)
     {
-          Debug.Log("DBG SetStateValue " + playerStateID + " idx " + State_id.IndexOf(playerStateID) + " cur " + state.value + " n " + state.options.Count); state.value = State_id.IndexOf(playerStateID) + 1;
+          state.value = State_id.IndexOf(playerStateID) + 1;
     }
 
     void SetCityValue(int playerCityID)

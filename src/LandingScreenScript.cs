@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using SimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The lobby screen: news and best scores for the chosen money type, the buttons that open the
@@ -164,13 +165,26 @@ public class LandingScreenScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves for the InviteFriends scene, which comes back to UserData.LastLevel.
+    /// Leaves for the InviteFriends scene on the lobby session, as the private-table form does: that
+    /// scene asks for the friend list in the lobby room and logs out on its way back to
+    /// UserData.LastLevel.
     /// </summary>
     public void OnInviteFriendButtonClick()
     {
         UserData.LastLevel = Application.loadedLevelName;
-        // The lobby's OnLogOut loads HoldEmTableConnectionResponse.NavigateToScene.
         NavigateToScene = "InviteFriends";
+        SceneManager.LoadScene(NavigateToScene);
+    }
+
+    /// <summary>
+    /// Leaves for the Personal_profile scene through the lobby's logout; the profile logs in again
+    /// and comes back to UserData.LastLevel.
+    /// </summary>
+    //Called From Scene : Edit of the profile panel
+    public void OnEditProfileClick()
+    {
+        UserData.LastLevel = Application.loadedLevelName;
+        NavigateToScene = "Personal_profile";
         HoldEmTableConnectionResponse.instance.NavigateToScene = NavigateToScene;
         HoldEmTableConnectionResponse.instance.SendLogoutRequest();
     }

@@ -117,12 +117,12 @@ public class SettingBtnPopUp : MonoBehaviour {
             if (m_SoundHandler.GetComponent<AudioSource>().enabled)
             {
                 // The sprite goes on the first Image found on the toggle or its children.
-                SoundBtn.GetComponentInChildren<Image>().sprite = onSprite;
+                SoundBtn.GetComponentInChildren<Image>(true).sprite = onSprite;
                 PlayerPrefs.SetInt("SetSound", 1);
             }
             else
             {
-                SoundBtn.GetComponentInChildren<Image>().sprite = offSprite;
+                SoundBtn.GetComponentInChildren<Image>(true).sprite = offSprite;
                 PlayerPrefs.SetInt("SetSound", 0);
             }
         }

@@ -19,6 +19,8 @@ public sealed class Game : IDisposable
 {
     public readonly List<string> Log = new List<string>();
     readonly StandInServer server;
+    readonly StringWriter serverLog = new StringWriter();
+    readonly TextWriter serverLogWriter;
 
     // Every static field of the game's scripts (singletons, session, settings, static events) as it
     // was before the first game; each game starts from it.
@@ -43,6 +45,7 @@ public sealed class Game : IDisposable
         if (replyFiles.Length > 0)
         {
             server = new StandInServer(replyFiles.Select(f => Path.Combine(AppContext.BaseDirectory, "replies", f)), tcp, http);
+            server.Log = serverLogWriter = TextWriter.Synchronized(serverLog);
             server.Start();
         }
         ServerData._ServerPort = tcp;
@@ -59,6 +62,8 @@ public sealed class Game : IDisposable
     public string Show() => Commands.Show();
     public bool Until(Func<bool> done, float seconds = 300) => EngineHost.RunUntil(done, seconds);
     public bool Logged(string part) { lock (Log) return Log.Any(l => l.Contains(part)); }
+    // What the stand-in server received and sent ("<- user {request}", "-> user {reply}").
+    public string ServerLog() { if (serverLogWriter == null) return ""; lock (serverLogWriter) return serverLog.ToString(); }
 
     public void Dispose()
     {

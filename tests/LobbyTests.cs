@@ -151,8 +151,8 @@ public class LobbyTests
         }
     }
 
-    // Menu open/close with its pages, profile panel, settings kept in PlayerPrefs across a reload,
-    // daily bonus (un)subscribing the "global" topic.
+    // Menu open/close with its pages, profile panel (its Edit -> Personal_profile), settings kept in
+    // PlayerPrefs across a reload, daily bonus (un)subscribing the "global" topic.
     [Fact]
     public void MenuAndSettings()
     {
@@ -188,6 +188,11 @@ public class LobbyTests
             Assert.False(FooterController.instance.SoundBtn.isOn);
             Assert.False(FooterController.instance.VibrationBtn.isOn);
             Assert.True(FooterController.instance.DailyBonusNotificationBtn.isOn);
+
+            g.Do("click FooterController.OnPlayerProfileClick");
+            g.Do("click LandingScreenScript.OnEditProfileClick");
+            Assert.True(Loaded(g, "Personal_profile"));
+            Assert.Equal("LandingScreen", UserData.LastLevel);
         }
     }
 
@@ -227,7 +232,7 @@ public class LobbyTests
             string failed = null;
             System.Action<int, string> onFail = (code, msg) => failed = msg;
             OpenIABEventManager.purchaseFailedEvent += onFail;
-            try { Assert.Equal("", g.Do("click StoreScreen.OnClickItemToPurchase chips_6000")); }
+            try { Assert.Equal("", g.Do("click BuyChipsEntry(Clone)#2/BuyChipsEntry.BuyItem")); }
             finally { OpenIABEventManager.purchaseFailedEvent -= onFail; }
             Assert.Contains("chips_6000 not paid", failed);
             Assert.True(g.Logged("chips : 7000"));
@@ -240,6 +245,9 @@ public class LobbyTests
             Assert.Contains("Text: \"Please copy link mention below\"", g.Show());
             g.Do("click GetChipsPanel.OnClick_First_Copy_Btn");
             Assert.Contains("Text: \"Text Copied\"", g.Show());
+            Assert.Equal("https://example.com/invite/android", UniClipboard.GetText());
+            g.Do("click GetChipsPanel.OnClick_Scnd_Copy_Btn");
+            Assert.Equal("https://example.com/invite/ios", UniClipboard.GetText());
             g.Do("click GetChipsPanel.OnClickBackButton");
 
             g.Do("click CenterPanelManager_Landing.OnTab2Clickk");
@@ -254,7 +262,10 @@ public class LobbyTests
             g.Do("click CenterPanelManager_Landing.OnGetChipsClick");
             g.Do("click GetChipsPanel.OnClickInviteFriends");
             Assert.True(Loaded(g, "InviteFriends"));
-            Assert.Equal("https://example.com/invite/android", UserData.InvitationLink);
+            g.Until(() => false, 5);
+            Assert.Equal("InviteFriends", EngineHost.LoadedScene);
+            Assert.Equal("Lobby", SmartFoxConnection.Connection.LastJoinedRoom.Name);
+            Assert.Equal("https://example.com/invite/ios", UserData.InvitationLink);
             Assert.Equal("LandingScreen", UserData.LastLevel);
         }
     }

@@ -52,7 +52,7 @@ public class PrivateTablesTests
         g.Do("click ShowInvitations/PanelOpener.Open");
         Assert.Equal("", g.Do("click Invitation/InviteTableController.OnClickAccepted"));
         Assert.Equal("", g.Do("click Invitation(Clone)/InviteTableController.OnClickRejected"));
-        Assert.True(g.Until(() => Count(string.Join("\n", g.Log), "message : ") == 2), string.Join("\n", g.Log));
+        Assert.True(g.Until(() => Count(string.Join("\n", g.Log), "message : ") == 2));
         Assert.True(g.Logged("(int) requestId: 601\n(int) requestStatus: 1"));
         Assert.True(g.Logged("(int) requestId: 602\n(int) requestStatus: 2"));
         var show = g.Show();
@@ -89,10 +89,12 @@ public class PrivateTablesTests
         Assert.Equal("PT1003", ZoneAndNavigationManager._RoomToJoin);
     }
 
-    static Game OpenInviteFriends()
+    // From the private-table form, or from the lobby's button.
+    static Game OpenInviteFriends(bool fromLobby = false)
     {
-        var g = OpenPanel();
-        Assert.Equal("", g.Do("click CreatePrivateTableController.OnClickInviteFriend"));
+        var g = fromLobby ? new Game("LandingScreen", "lobby.json", "private.json") : OpenPanel();
+        Assert.True(g.Until(() => SmartFoxConnection.Connection?.LastJoinedRoom != null));
+        Assert.Equal("", g.Do(fromLobby ? "click CenterPanelManager_Landing.OnInviteFriendsClick" : "click CreatePrivateTableController.OnClickInviteFriend"));
         Assert.True(g.Until(() => EngineHost.LoadedScene == "InviteFriends" && g.Show().Contains("@iris")));
         return g;
     }
@@ -127,12 +129,12 @@ public class PrivateTablesTests
         Assert.Equal(new[] { 7, 12, 14, 15 }, UserData.IDOfSelectedFriend);
     }
 
-    // Accept a request, remove a friend after the confirmation, cancel a sent request: each answers
-    // that request and the list comes again.
+    // Opened from the lobby: accept a request, remove a friend after the confirmation, cancel a sent
+    // request: each answers that request and the list comes again.
     [Fact]
     public void FriendsList()
     {
-        using var g = OpenInviteFriends();
+        using var g = OpenInviteFriends(true);
         var show = g.Show();
         Assert.Equal(1, Count(show, "Accept: button"));
         Assert.Equal(2, Count(show, "Cancel: button"));

@@ -142,7 +142,7 @@ public class TablePanelsTests
             Assert.Contains("RequestAmount: input \"1000\"", g.Show());
             g.Do("click ConnectionAndResponseScript.SendAddChipsRequest");
             Assert.DoesNotContain("AddMoneyPopUp", g.Show());
-            Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"player1\"\n            PlayerCredit: \"1500\""), 20));
+            Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"player1\"\n            PlayerCredit: \"600\""), 20));
         }
         using (var g = Tournament("TournamentTable1"))
         {

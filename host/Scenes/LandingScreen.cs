@@ -134,6 +134,7 @@ namespace Host
             // profile panel
             footer.MyProfile = Go("MyProfile", Canvas, false);
             Label(footer.MyProfile, "Name", UserData.user_name);
+            Button(footer.MyProfile, "Edit", "Edit Profile", landing.OnEditProfileClick, "LandingScreenScript.OnEditProfileClick");
             Button(footer.MyProfile, "Close", "Close", footer.OnPlayerProfileClick, "FooterController.OnPlayerProfileClick");
 
             // friend requests popup; its rows: child 0 the name, 1 accept, 2 reject

@@ -465,18 +465,31 @@ namespace StandIn
                 while (true)
                 {
                     HttpListenerContext ctx = web.GetContext();
-                    // Each request on its own thread: a delayed answer (httpDelay) holds back no other.
-                    new Thread(() =>
+                    try
                     {
-                        try
-                        {
-                            Answer(ctx);
-                        }
-                        catch (Exception e)
-                        {
-                            Say("http error: " + e.Message);
-                        }
-                    }) { IsBackground = true, Name = "stand-in http answer" }.Start();
+                        string key = MatchKey(ctx.Request);
+                        double delay;
+                        if (httpDelay.TryGetValue(key, out delay))
+                            // A delayed answer (httpDelay) holds back no other.
+                            new Thread(() =>
+                            {
+                                Thread.Sleep(TimeSpan.FromSeconds(delay));
+                                try
+                                {
+                                    Answer(ctx, key);
+                                }
+                                catch (Exception e)
+                                {
+                                    Say("http error: " + e.Message);
+                                }
+                            }) { IsBackground = true, Name = "stand-in http delay" }.Start();
+                        else
+                            Answer(ctx, key);
+                    }
+                    catch (Exception e)
+                    {
+                        Say("http error: " + e.Message);
+                    }
                 }
             }
             catch (Exception)
@@ -513,14 +526,10 @@ namespace StandIn
             return best;
         }
 
-        void Answer(HttpListenerContext ctx)
+        void Answer(HttpListenerContext ctx, string path)
         {
-            string path = MatchKey(ctx.Request);
             JsonNode body;
             byte[] bytes;
-            double delay;
-            if (httpDelay.TryGetValue(path, out delay))
-                Thread.Sleep(TimeSpan.FromSeconds(delay));
             if (http.TryGetValue(path, out body))
             {
                 int status;
