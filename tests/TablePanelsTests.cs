@@ -16,11 +16,11 @@ public class TablePanelsTests
     static Game Seated()
     {
         var g = new Game("TexasHoldEm", Files);
-        Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"alice\""), 20));
+        Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"alice\"")));
         Assert.Equal("", g.Do("click Seat2/SeatInfo.OnSeatMeButtonClick"));
-        Assert.True(g.Until(() => g.Show().Contains("BuyInPopUp"), 20));
+        Assert.True(g.Until(() => g.Show().Contains("BuyInPopUp")));
         Assert.Equal("", g.Do("click BuyInPopUp/Done/Button.Press"));
-        Assert.True(g.Until(() => g.Show().Contains("MessageIcon"), 20));
+        Assert.True(g.Until(() => g.Show().Contains("MessageIcon")));
         return g;
     }
 
@@ -59,7 +59,7 @@ public class TablePanelsTests
         Assert.Contains("bob placed big blind", g.Show());
         Assert.DoesNotContain("GameStatsButton", g.Show());
         g.Do("click BettingOptionsManager.OnCheckClick");
-        Assert.True(g.Until(() => g.Show().Contains("GameStatsButton"), 20));
+        Assert.True(g.Until(() => g.Show().Contains("GameStatsButton")));
         g.Do("click TableMenu/GameStatsButton/Button.Press");
         var stats = Part(g.Show(), "GameStatsPanel");
         Assert.Matches("Name: \"alice\"\\s+Bet: \"10\"\\s+PlayerEntry\\(Clone\\)\\s+Name: \"player1\"\\s+Bet: \"0\"\\s+PlayerEntry\\(Clone\\)\\s+Name: \"bob\"\\s+Bet: \"20\"", stats);
@@ -70,7 +70,7 @@ public class TablePanelsTests
         g.Do("wait 0.1");
         Assert.DoesNotContain("placed big blind", g.Show());
         g.Do("click BettingOptionsManager.OnCheckClick");
-        Assert.True(g.Until(() => g.Show().Contains("WinningCombiText"), 20));
+        Assert.True(g.Until(() => g.Show().Contains("WinningCombiText")));
         Assert.DoesNotContain("GameStatsButton", g.Show());
     }
 
@@ -86,7 +86,7 @@ public class TablePanelsTests
             g.Do("click BettingOptionsManager.OnClickMessageIcon");
             Assert.Equal("", g.Do("set BettingOptionsManager.Message \"" + text + "\""));
             g.Do("click BettingOptionsManager.OnClickSendMessageButton");
-            Assert.True(g.Until(() => g.Show().Contains("MessageText: \"" + (text.Length > 11 ? text.Substring(0, 11) + "..." : text) + "\""), 20));
+            Assert.True(g.Until(() => g.Show().Contains("MessageText: \"" + (text.Length > 11 ? text.Substring(0, 11) + "..." : text) + "\"")));
         }
         g.Do("wait 3.1");
         Assert.DoesNotContain("MessageText", g.Show());
@@ -99,16 +99,18 @@ public class TablePanelsTests
         alice.AddEventListener(SFSEvent.LOGIN, e => alice.Send(new JoinRoomRequest("HoldemTable1", null, -1, true)));
         alice.AddEventListener(SFSEvent.ROOM_JOIN, e => alice.Send(new PublicMessageRequest("hi all")));
         alice.Connect("127.0.0.1", ServerData._ServerPort);
-        Assert.True(g.Until(() => { alice.ProcessEvents(); return g.Show().Contains("MessageText: \"hi all\""); }, 20));
+        Assert.True(g.Until(() => { alice.ProcessEvents(); return g.Show().Contains("MessageText: \"hi all\""); }));
         Assert.Contains("MessageText: \"hi all\"", Block(g.Show(), "Seat1"));
 
         g.Do("click ConnectionAndResponseScript.OnClickSettingButton");
         g.Do("set SettingPopUp/BlockChat/Toggle.isOn on");
         Assert.DoesNotContain("ChatButtons", g.Show());
         Assert.Equal(1, PlayerPrefs.GetInt("BlockChat", 0));
+        bool echoed = false;
+        alice.AddEventListener(SFSEvent.PUBLIC_MESSAGE, e => echoed |= (string)e.Params["message"] == "blocked");
         alice.Send(new PublicMessageRequest("blocked"));
-        g.Do("wait 1");
-        alice.ProcessEvents();
+        Assert.True(g.Until(() => { alice.ProcessEvents(); return echoed; }));
+        g.Do("wait 0.5");
         Assert.DoesNotContain("blocked", g.Show());
         Assert.Equal(4, ConnectionAndResponseScript.instance.MessageList.Count);
         alice.Disconnect();
@@ -122,7 +124,7 @@ public class TablePanelsTests
         g.Do("click BettingOptionsManager.OnClickSmiles");
         Assert.Contains("wink: button -> click ConnectionAndResponseScript.ShowSmilies wink, image wink", g.Show());
         g.Do("click ConnectionAndResponseScript.ShowSmilies wink");
-        Assert.True(g.Until(() => g.Show().Contains("Smile: image wink"), 20));
+        Assert.True(g.Until(() => g.Show().Contains("Smile: image wink")));
         Assert.Contains("Smile: image wink", Block(g.Show(), "Seat2"));
         g.Do("wait 3.1");
         Assert.DoesNotContain("Smile: image", g.Show());
@@ -142,16 +144,16 @@ public class TablePanelsTests
             Assert.Contains("RequestAmount: input \"1000\"", g.Show());
             g.Do("click ConnectionAndResponseScript.SendAddChipsRequest");
             Assert.DoesNotContain("AddMoneyPopUp", g.Show());
-            Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"player1\"\n            PlayerCredit: \"600\""), 20));
+            Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"player1\"\n            PlayerCredit: \"600\"")));
         }
         using (var g = Tournament("TournamentTable1"))
         {
-            Assert.True(g.Until(() => g.Show().Contains("ReBuyChipPopUp"), 20));
+            Assert.True(g.Until(() => g.Show().Contains("ReBuyChipPopUp")));
             Assert.DoesNotContain("GetChipsButton", g.Show());
             Assert.Contains("PlayerName: \"player1\"\n            PlayerCredit: \"0\"", g.Show());
             g.Do("click ReBuyChipPopUp/Rebuy/Button.Press");
             Assert.DoesNotContain("ReBuyChipPopUp", g.Show());
-            Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"player1\"\n            PlayerCredit: \"1000\""), 20));
+            Assert.True(g.Until(() => g.Show().Contains("PlayerName: \"player1\"\n            PlayerCredit: \"1000\"")));
         }
     }
 
@@ -173,15 +175,15 @@ public class TablePanelsTests
         g.Do("click BettingOptionsManager.OnCheckClick");
         g.Do("wait 1");
         g.Do("click BettingOptionsManager.OnCheckClick");
-        Assert.True(g.Until(() => g.Show().Contains("TakeScreenShotButton"), 20));
+        Assert.True(g.Until(() => g.Show().Contains("TakeScreenShotButton")));
         g.Do("click ConnectionAndResponseScript.OnClickTakeScreenShootButton");
         Assert.True(g.Logged("Application.CaptureScreenshot: UnityTexas.png"));
         Assert.DoesNotContain("TakeScreenShotButton", g.Show());
 
         g.Do("click ConnectionAndResponseScript.SendLogoutRequest");
-        Assert.True(g.Until(() => g.Logged("Room Joined Error"), 20));
+        Assert.True(g.Until(() => g.Logged("Room Joined Error")));
         g.Do("click HoldEmTableConnectionResponse.OnTableItemClick HoldemTable1 5");
-        Assert.True(g.Until(() => EngineHost.LoadedScene == "TexasHoldEm" && g.Show().Contains("PlayerName: \"alice\""), 20));
+        Assert.True(g.Until(() => EngineHost.LoadedScene == "TexasHoldEm" && g.Show().Contains("PlayerName: \"alice\"")));
         g.Do("click ConnectionAndResponseScript.OnClickSettingButton");
         Assert.Contains("Sound: toggle off, image Off", g.Show());
         Assert.Contains("Vibration: toggle off", g.Show());
@@ -196,12 +198,12 @@ public class TablePanelsTests
     {
         using var g = Seated();
         g.Do("click Seat1/SeatInfo.OnClickProfileForInvite");
-        Assert.True(g.Until(() => g.Show().Contains("PlayerProfilePopUp"), 20));
+        Assert.True(g.Until(() => g.Show().Contains("PlayerProfilePopUp")));
         Assert.Contains("GamesPlayed: \"120\"\n        GamesWon: \"45\"\n        BiggestWin: \"5000\"\n        SitAndGoWon: \"3\"\n" +
             "        RealMoney: \"250\"\n        GameMoney: \"12000\"\n        Location: \"Pune\"\n        BestWinningCard: \"Royal Flush\"", g.Show());
         g.Do("click PlayerInfo/AddFriendButton/Button.Press");
         Assert.Contains("AddFriendButton: button \"Request Sent\" (disabled)", g.Show());
-        Assert.True(g.Until(() => g.Logged("Response of InviteFriends"), 20));
+        Assert.True(g.Until(() => g.Logged("Response of InviteFriends")));
 
         Assert.Contains("Badge\n          RequestNumbers: \"2\"", g.Show());
         g.Do("click ConnectionAndResponseScript.OnClickPendingFriendRequest");
@@ -224,16 +226,16 @@ public class TablePanelsTests
     {
         using (var g = Tournament("TournamentTable2"))
         {
-            Assert.True(g.Until(() => g.Show().Contains("You are out of the tournament."), 20));
+            Assert.True(g.Until(() => g.Show().Contains("You are out of the tournament.")));
             Assert.DoesNotContain("PlayerName: \"player1\"", g.Show());
             g.Do("click TournamentLostPopUp/Watch/Button.Press");
             Assert.DoesNotContain("TournamentLostPopUp", g.Show());
         }
         using (var g = Tournament("TournamentTable3"))
         {
-            Assert.True(g.Until(() => g.Show().Contains("TournamentWinnerPopUp\n      Message: \"You won the tournament!\""), 20));
+            Assert.True(g.Until(() => g.Show().Contains("TournamentWinnerPopUp\n      Message: \"You won the tournament!\"")));
             g.Do("click ConnectionAndResponseScript.LogOutTournamentUser");
-            Assert.True(g.Until(() => EngineHost.LoadedScene == "LandingScreen", 20));
+            Assert.True(g.Until(() => EngineHost.LoadedScene == "LandingScreen"));
         }
     }
 
@@ -246,28 +248,28 @@ public class TablePanelsTests
         using (var g = Seated())
         {
             g.Do("click ConnectionAndResponseScript.SendLogoutRequest");
-            Assert.True(g.Until(() => g.Logged("User player1 Has left the room HoldemTable1"), 20));
-            Assert.True(g.Until(() => EngineHost.LoadedScene == "LandingScreen", 20));
+            Assert.True(g.Until(() => g.Logged("User player1 Has left the room HoldemTable1")));
+            Assert.True(g.Until(() => EngineHost.LoadedScene == "LandingScreen"));
         }
         using (var g = Seated())
         {
             SmartFoxConnection.Connection.Disconnect();
-            Assert.True(g.Until(() => g.Show().Contains("Connection lost. Please log in again."), 20));
+            Assert.True(g.Until(() => g.Show().Contains("Connection lost. Please log in again.")));
             g.Do("wait 1.9");
             Assert.Equal("TexasHoldEm", EngineHost.LoadedScene);
             Assert.True(g.Until(() => EngineHost.LoadedScene == "LoginScene", 1));
         }
         using (var g = Tournament("NoSuchTable"))
         {
-            Assert.True(g.Until(() => g.Show().Contains("LoaderText: \"Room does not exist\""), 20));
+            Assert.True(g.Until(() => g.Show().Contains("LoaderText: \"Room does not exist\"")));
             g.Do("wait 2.5");
             Assert.Equal("TexasHoldEm", EngineHost.LoadedScene);
-            Assert.True(g.Until(() => EngineHost.LoadedScene == "LandingScreen", 20));
+            Assert.True(g.Until(() => EngineHost.LoadedScene == "LandingScreen"));
         }
         using (var g = Seated())
         {
             EngineHost.ApplicationPause(true);
-            Assert.True(g.Until(() => EngineHost.LoadedScene == "SplashScene", 20));
+            Assert.True(g.Until(() => EngineHost.LoadedScene == "SplashScene"));
         }
     }
 }

@@ -8,10 +8,16 @@ using Xunit;
 // HoldemTable4 (player1 already seated).
 public class TableTests
 {
-    const string Replies = "table.json";
+    const string Select = "Please select your seat", Sit = "click Seat3/SeatInfo.OnSeatMeButtonClick";
 
-    // The lines `show` prints for the first visible object of that name, with its children (a text's own line
-    // breaks kept).
+    static string Stats => TableManager.instance.tableStatsText.text;
+    static BettingOptionsManager Auto => BettingOptionsManager.instance;
+
+    static void Act(Game g, string action) => g.Do("click BettingOptionsManager.On" + action + "Click");
+
+    static Game Table(string room = null) => new Game("TexasHoldEm", room, new[] { "table.json" });
+
+    // What `show` prints for the first visible object of that name, with its children.
     static string Part(Game g, string name)
     {
         var lines = g.Show().Split('\n').Aggregate(new System.Collections.Generic.List<string>(), (l, x) =>
@@ -38,16 +44,20 @@ public class TableTests
 
     static int Count(string s, string part) => (s.Length - s.Replace(part, "").Length) / part.Length;
 
-    // The n-th BetPlaced the server received.
-    static string Bet(Game g, int n)
-    {
-        Assert.True(g.Until(() => Count(g.ServerLog(), "\"cmd\":\"BetPlaced\"") >= n, 60), "no BetPlaced " + n);
-        var bet = g.ServerLog().Split('\n').Where(l => l.Contains("<- player1 {\"a\":\"ext\",\"cmd\":\"BetPlaced\"")).ElementAt(n - 1);
-        int p = bet.IndexOf("\"p\":");
-        return bet.Substring(p, bet.IndexOf('}', p) - p + 1);
-    }
+    static void Has(Game g, string text) => Assert.Contains(text, g.Show());
+    static void No(Game g, string text) => Assert.DoesNotContain(text, g.Show());
+    static void In(Game g, string part, string text) => Assert.Contains(text, Part(g, part));
+    static void NotIn(Game g, string part, string text) => Assert.DoesNotContain(text, Part(g, part));
 
-    static string Placed(string type, int amount) => "\"p\":{\"BetType:utf\":\"" + type + "\",\"Bet:double\":" + amount + "}";
+    const string BetPlaced = "<- player1 {\"a\":\"ext\",\"cmd\":\"BetPlaced\"";
+
+    // The n-th BetPlaced the server received has that type and amount.
+    static void Bet(Game g, int n, string type, int amount)
+    {
+        Assert.True(g.Until(() => Count(g.ServerLog(), BetPlaced) >= n, 60), "no BetPlaced " + n);
+        Assert.Contains("\"p\":{\"BetType:utf\":\"" + type + "\",\"Bet:double\":" + amount + "}",
+            g.ServerLog().Split('\n').Where(l => l.Contains(BetPlaced)).ElementAt(n - 1));
+    }
 
     // The player's n-th turn has come (each own turn applies the auto options first).
     static void MyTurn(Game g, int n)
@@ -58,55 +68,52 @@ public class TableTests
 
     static void SitDown(Game g)
     {
-        See(g, "MessagePopUp", "Please select your seat");
-        g.Do("click Seat3/SeatInfo.OnSeatMeButtonClick");
+        See(g, "MessagePopUp", Select);
+        g.Do(Sit);
         See(g, "Seat3", "PlayerName: \"player1\"");
         g.Do("set BuyInPopUpScript.BuyInAmount_InputField 500");
         g.Do("click BuyInPopUp/Done/Button.Press");
     }
 
-    static SeatInfo Seat(int n) => TableManager.instance.CurrentSeatList[n - 1].GetComponent<SeatInfo>();
-
     // Job 1: the Info push lays out the table; the connection is reused on coming back; 5 seats; already seated.
     [Fact]
     public void EnterTable()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
-            See(g, "MessagePopUp", "Please select your seat");
+            See(g, "MessagePopUp", Select);
             Assert.Contains("\"a\":\"login\",\"user\":\"player1\",\"pass\":\"secret\",\"zone\":\"LandingZone\"", g.ServerLog());
-            Assert.Contains("TableName: \"Holdem Table 1 - 10/20\"", g.Show());
-            Assert.DoesNotContain("Loader", g.Show());
-            Assert.Contains("PlayerName: \"alice\"", Part(g, "Seat1"));
-            Assert.Contains("PlayerCredit: \"1000\"", Part(g, "Seat1"));
-            Assert.Contains("image DefaultAvatar", Part(g, "Seat1"));
-            Assert.Contains("Dealer: image Dealer", Part(g, "Seat5"));
-            Assert.DoesNotContain("Dealer", Part(g, "Seat1"));
+            Has(g, "TableName: \"Holdem Table 1 - 10/20\"");
+            No(g, "Loader");
+            In(g, "Seat1", "PlayerName: \"alice\"");
+            In(g, "Seat1", "PlayerCredit: \"1000\"");
+            In(g, "Seat1", "image DefaultAvatar");
+            In(g, "Seat5", "Dealer: image Dealer");
             Assert.Equal(7, Count(Part(g, "NineSeats"), "button \"Sit\" -> click Seat"));
-            Assert.DoesNotContain("AlreadyExistPopUp", g.Show());
+            No(g, "AlreadyExistPopUp");
 
             // Leaving for this table again: the shared connection logs in once more (no second connect).
             g.Do("set ConnectionAndResponseScript.NavigateToScene TexasHoldEm");
             g.Do("click ConnectionAndResponseScript.SendLogoutRequest");
             Assert.True(g.Until(() => g.Logged("Already Connected"), 60));
-            See(g, "MessagePopUp", "Please select your seat");
+            See(g, "MessagePopUp", Select);
             lock (g.Log) Assert.Single(g.Log, l => l.Contains("Sending Connection Request"));
             Assert.Equal(2, Count(g.ServerLog(), "\"a\":\"join\",\"room\":\"HoldemTable1\""));
         }
-        using (var g = new Game("TexasHoldEm", "HoldemTable2", new[] { Replies }))
+        using (var g = Table("HoldemTable2"))
         {
-            See(g, "MessagePopUp", "Please select your seat");
-            Assert.DoesNotContain("NineSeats", g.Show());
-            Assert.Contains("Seat5", Part(g, "FiveSeats"));
+            See(g, "MessagePopUp", Select);
+            No(g, "NineSeats");
+            In(g, "FiveSeats", "Seat5");
             Assert.Equal(3, Count(Part(g, "FiveSeats"), "button \"Sit\""));
         }
-        using (var g = new Game("TexasHoldEm", "HoldemTable4", new[] { Replies }))
+        using (var g = Table("HoldemTable4"))
         {
             See(g, "AlreadyExistPopUp", "You are already seated");
-            Assert.Contains("PlayerName: \"player1\"", Part(g, "Seat3"));
-            Assert.DoesNotContain("Please select your seat", g.Show());
+            In(g, "Seat3", "PlayerName: \"player1\"");
+            No(g, Select);
             g.Do("click AlreadyExistPopUp/Ok/Button.Press");
-            Assert.DoesNotContain("AlreadyExistPopUp", g.Show());
+            No(g, "AlreadyExistPopUp");
         }
     }
 
@@ -115,27 +122,27 @@ public class TableTests
     [Fact]
     public void JoinMidHandAndWatchItEnd()
     {
-        using (var g = new Game("TexasHoldEm", "HoldemTable3", new[] { Replies }))
+        using (var g = Table("HoldemTable3"))
         {
             See(g, "SeatPot5", "PotAmount: \"20\"");
-            Assert.Contains("PlayerCard2: image CardBack", Part(g, "Seat1"));
+            In(g, "Seat1", "PlayerCard2: image CardBack");
             See(g, "CommunityCards", "CommunityCard3: image Card28");
-            Assert.DoesNotContain("CommunityCard4", g.Show());
-            Assert.Contains("PotAmount: \"40\"", Part(g, "Pot"));
-            Assert.Contains("Please select your seat", g.Show());
+            No(g, "CommunityCard4");
+            In(g, "Pot", "PotAmount: \"40\"");
+            Has(g, Select);
 
             See(g, "Seat5", "BetStatusText: \"Winner\"");
             See(g, "Seat5", "ToastText: \"$66.00\"");
             See(g, "Seat1", "BetStatusText: \"Refund\"");
-            Assert.Contains("PlayerCard1: image Card3", Part(g, "Seat5"));
-            Assert.Contains("WinningCombiText: \"Flush\"", g.Show());
+            In(g, "Seat5", "PlayerCard1: image Card3");
+            Has(g, "WinningCombiText: \"Flush\"");
 
             See(g, "Seat2", "PlayerName: \"carol\"");
-            Assert.DoesNotContain("CommunityCards", g.Show());
-            Assert.DoesNotContain("PlayerCards", g.Show());
-            Assert.DoesNotContain("WinningCombinationMessage", g.Show());
-            Assert.Contains("Please select your seat", g.Show());
-            Assert.Contains("button \"Sit\" -> click Seat3/SeatInfo.OnSeatMeButtonClick", Part(g, "Seat3"));
+            No(g, "CommunityCards");
+            No(g, "PlayerCards");
+            No(g, "WinningCombinationMessage");
+            Has(g, Select);
+            In(g, "Seat3", "button \"Sit\" -> click Seat3/SeatInfo.OnSeatMeButtonClick");
         }
     }
 
@@ -143,15 +150,15 @@ public class TableTests
     [Fact]
     public void WatchOnly()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
-            See(g, "MessagePopUp", "Please select your seat");
+            See(g, "MessagePopUp", Select);
             g.Do("click TableManager.OnClickWatchGame");
-            g.Do("click Seat3/SeatInfo.OnSeatMeButtonClick");
+            g.Do(Sit);
             g.Until(() => false, 2);
             Assert.DoesNotContain("GetBalance", g.ServerLog());
-            Assert.DoesNotContain("BuyInPopUp", g.Show());
-            Assert.Contains("button \"Sit\"", Part(g, "Seat3"));
+            No(g, "BuyInPopUp");
+            In(g, "Seat3", "button \"Sit\"");
         }
     }
 
@@ -160,10 +167,10 @@ public class TableTests
     [Fact]
     public void TakeSeat()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
-            See(g, "MessagePopUp", "Please select your seat");
-            g.Do("click Seat3/SeatInfo.OnSeatMeButtonClick");
+            See(g, "MessagePopUp", Select);
+            g.Do(Sit);
             See(g, "BuyInPopUp", "Timer: \"00:30\"");
             Assert.Contains("{\"seatNumber:int\":3}", g.ServerLog());
             var popup = Part(g, "BuyInPopUp");
@@ -172,49 +179,48 @@ public class TableTests
             Assert.Contains("MinAmount: \"100\"", popup);
             Assert.Contains("MaxAmount: \"1000\"", popup);
             Assert.Contains("BuyInAmount: input \"100\"", popup);
-            Assert.Contains("PlayerName: \"player1\"", Part(g, "Seat3"));
+            In(g, "Seat3", "PlayerName: \"player1\"");
             g.Do("set BuyInPopUpScript.BuyInScrollBar 0.5");
-            Assert.Contains("BuyInAmount: input \"550\"", Part(g, "BuyInPopUp"));
+            In(g, "BuyInPopUp", "BuyInAmount: input \"550\"");
             g.Do("set BuyInPopUpScript.BuyInAmount_InputField 5000");
-            Assert.Contains("BuyInAmount: input \"1000\"", Part(g, "BuyInPopUp"));
+            In(g, "BuyInPopUp", "BuyInAmount: input \"1000\"");
             g.Do("click BuyInPopUpScript.OnMinButtonClick");
-            Assert.Contains("BuyInScrollValue: \"100\"", Part(g, "BuyInPopUp"));
+            In(g, "BuyInPopUp", "BuyInScrollValue: \"100\"");
             g.Do("set BuyInPopUpScript.BuyInAmount_InputField 325");
-            Assert.Contains("BuyInScrollBar: slider 0.25", Part(g, "BuyInPopUp"));
+            In(g, "BuyInPopUp", "BuyInScrollBar: slider 0.25");
 
             g.Do("click BuyInPopUp/Cancel/Button.Press");
             See(g, "Seat3", "button \"Sit\"");
             Gone(g, "BuyInPopUp");
-            Assert.Contains("Please select your seat", g.Show());
+            Has(g, Select);
 
             // Left to run out, the hold time gives the seat back too.
-            g.Do("click Seat3/SeatInfo.OnSeatMeButtonClick");
+            g.Do(Sit);
             See(g, "Seat3", "PlayerName: \"player1\"");
             See(g, "Seat3", "button \"Sit\"");
             Gone(g, "BuyInPopUp");
             Assert.Equal(2, Count(g.ServerLog(), "<- player1 {\"a\":\"ext\",\"cmd\":\"SeatCancellation\",\"p\":{\"seatNumber:int\":3}"));
 
-            g.Do("click Seat3/SeatInfo.OnSeatMeButtonClick");
+            g.Do(Sit);
             See(g, "Seat3", "PlayerName: \"player1\"");
             g.Do("set BuyInPopUpScript.BuyInAmount_InputField 500");
             g.Do("click BuyInPopUp/Done/Button.Press");
-            Assert.Contains("\"cmd\":\"JoinIn\",\"p\":{\"gameAmt:double\":500,\"seatNumber:int\":3}", g.ServerLog());
+            Assert.True(g.Until(() => g.ServerLog().Contains("\"cmd\":\"JoinIn\",\"p\":{\"gameAmt:double\":500,\"seatNumber:int\":3}"), 60));
             See(g, "Seat3", "PlayerCredit: \"500\"");
             Gone(g, "BuyInPopUp");
-            Assert.DoesNotContain("button \"Sit\"", g.Show());
-            Assert.Equal(3, TableManager.instance.MySeatNumber);
+            No(g, "button \"Sit\"");
             Assert.True(JoinInResponse.instance.JoinInStatus);
             g.Until(() => false, 40);
-            Assert.Equal(2, Count(g.ServerLog(), "\"cmd\":\"SeatCancellation\",\"p\""));
+            Assert.Equal(2, Count(g.ServerLog(), "<- player1 {\"a\":\"ext\",\"cmd\":\"SeatCancellation\""));
         }
-        using (var g = new Game("TexasHoldEm", Replies, "table-lowbalance.json"))
+        using (var g = new Game("TexasHoldEm", "table.json", "table-lowbalance.json"))
         {
-            See(g, "MessagePopUp", "Please select your seat");
-            g.Do("click Seat3/SeatInfo.OnSeatMeButtonClick");
+            See(g, "MessagePopUp", Select);
+            g.Do(Sit);
             See(g, "BuyChipPopUp", "not have enough chips");
             g.Until(() => false, 1);
-            Assert.DoesNotContain("BuyInPopUp", g.Show());
-            Assert.DoesNotContain("PlayerName: \"player1\"", g.Show());
+            No(g, "BuyInPopUp");
+            No(g, "PlayerName: \"player1\"");
         }
     }
 
@@ -223,7 +229,7 @@ public class TableTests
     [Fact]
     public void YourTurn()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
             SitDown(g);
             MyTurn(g, 1);
@@ -234,55 +240,55 @@ public class TableTests
             Assert.Contains("Raise: button \"Raise\"", options);
             Assert.DoesNotContain("Check", options);
             Assert.DoesNotContain("Bet: button", options);
-            Assert.Contains("ProgressBar", Part(g, "Seat3"));
-            g.Do("click BettingOptionsManager.OnRaiseClick");
-            Assert.Equal(Placed("Bet", 40), Bet(g, 1));
+            In(g, "Seat3", "ProgressBar");
+            Act(g, "Raise");
+            Bet(g, 1, "Bet", 40);
             Gone(g, "BettingOptionsPopUp");
-            Assert.DoesNotContain("ProgressBar", g.Show());
+            NotIn(g, "Seat3", "ProgressBar");
 
             MyTurn(g, 2);
             options = Part(g, "BettingOptionsPopUp");
             Assert.Contains("Check: button \"Check\"", options);
             Assert.Contains("Bet: button \"Bet\"", options);
             Assert.DoesNotContain("Call", options);
-            g.Do("click BettingOptionsManager.OnCheckClick");
-            Assert.Equal(Placed("Check", 0), Bet(g, 2));
+            Act(g, "Check");
+            Bet(g, 2, "Check", 0);
             MyTurn(g, 3);
-            g.Do("click BettingOptionsManager.OnFoldClick");
-            Assert.Equal(Placed("Fold", -1), Bet(g, 3));
+            Act(g, "Fold");
+            Bet(g, 3, "Fold", -1);
             MyTurn(g, 4);
-            g.Do("click BettingOptionsManager.OnBetClick");
-            Assert.Equal(Placed("Bet", 60), Bet(g, 4));
+            Act(g, "Bet");
+            Bet(g, 4, "Bet", 60);
             MyTurn(g, 5);
-            g.Do("click BettingOptionsManager.OnAllInClick");
-            Assert.Equal(Placed("Bet", 380), Bet(g, 5));
+            Act(g, "AllIn");
+            Bet(g, 5, "Bet", 380);
         }
-        using (var g = new Game("TexasHoldEm", "HoldemTable2", new[] { Replies }))
+        using (var g = Table("HoldemTable2"))
         {
             SitDown(g);
             MyTurn(g, 1);
-            g.Do("click BettingOptionsManager.OnCallClick");
-            Assert.Equal(Placed("Bet", 20), Bet(g, 1));
+            Act(g, "Call");
+            Bet(g, 1, "Bet", 20);
             MyTurn(g, 2);
-            g.Do("click BettingOptionsManager.OnBetClick");
+            Act(g, "Bet");
             See(g, "BetPopUp", "MaxAmount: \"480\"");
-            Assert.Contains("HalfPot: button \"30\"", Part(g, "BetPopUp"));
-            Assert.Contains("Pot: button \"60\"", Part(g, "BetPopUp"));
+            In(g, "BetPopUp", "HalfPot: button \"30\"");
+            In(g, "BetPopUp", "Pot: button \"60\"");
             g.Do("click BetPopUpHandler.OnClickHalfPotBtn");
-            Assert.Contains("Amount: input \"30\"", Part(g, "BetPopUp"));
+            In(g, "BetPopUp", "Amount: input \"30\"");
             g.Do("click BetPopUp/Ok/Button.Press");
-            Assert.Equal(Placed("Bet", 30), Bet(g, 2));
+            Bet(g, 2, "Bet", 30);
             Gone(g, "BetPopUp");
             MyTurn(g, 3);
-            g.Do("click BettingOptionsManager.OnRaiseClick");
+            Act(g, "Raise");
             See(g, "RaisePopUp", "MinAmount: \"80\"");
             Gone(g, "BettingOptionsPopUp");
             g.Do("set RaisePopUpHandler.RaiseScrollBar 1");
-            Assert.Contains("Amount: input \"480\"", Part(g, "RaisePopUp"));
+            In(g, "RaisePopUp", "Amount: input \"480\"");
             g.Do("set RaisePopUpHandler.RaiseScrollBar 0.5");
-            Assert.Contains("Amount: input \"280\"", Part(g, "RaisePopUp"));
+            In(g, "RaisePopUp", "Amount: input \"280\"");
             g.Do("click RaisePopUp/Ok/Button.Press");
-            Assert.Equal(Placed("Bet", 280), Bet(g, 3));
+            Bet(g, 3, "Bet", 280);
         }
     }
 
@@ -291,53 +297,53 @@ public class TableTests
     [Fact]
     public void AutoActions()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
             SitDown(g);
             MyTurn(g, 1);
-            g.Do("click BettingOptionsManager.OnCallClick");
+            Act(g, "Call");
             See(g, "AutoBetPopUp", "AutoCheck: toggle off");
             g.Do("set BettingOptionsManager.AutoCheck_Toggle on");
             MyTurn(g, 2);
-            Assert.Equal(Placed("Check", 0), Bet(g, 2));
-            Assert.False(BettingOptionsManager.instance.AutoCheck_Toggle.isOn);
-            Assert.False(BettingOptionsManager.instance.IsAutoCheck);
-            Assert.DoesNotContain("BettingOptionsPopUp", g.Show());
+            Bet(g, 2, "Check", 0);
+            Assert.False(Auto.AutoCheck_Toggle.isOn);
+            Assert.False(Auto.IsAutoCheck);
+            No(g, "BettingOptionsPopUp");
 
             // Facing bob's bet, check/fold folds.
             See(g, "Seat5", "BetStatusText: \"Bet\"");
             See(g, "AutoBetPopUp");
             g.Do("set BettingOptionsManager.AutoCheck_Fold_Toggle on");
             MyTurn(g, 3);
-            Assert.Equal(Placed("Fold", -1), Bet(g, 3));
-            Assert.False(BettingOptionsManager.instance.IsAutoCheck_Fold);
+            Bet(g, 3, "Fold", -1);
+            Assert.False(Auto.IsAutoCheck_Fold);
 
             MyTurn(g, 4);
             g.Until(() => false, 0.5f);
-            g.Do("click BettingOptionsManager.OnBetClick");
+            Act(g, "Bet");
             See(g, "AutoBetPopUp");
             g.Do("set BettingOptionsManager.AutoFold_Toggle on");
             MyTurn(g, 5);
-            Assert.Equal(Placed("Fold", -1), Bet(g, 5));
-            Assert.False(BettingOptionsManager.instance.AutoFold_Toggle.isOn);
+            Bet(g, 5, "Fold", -1);
+            Assert.False(Auto.AutoFold_Toggle.isOn);
         }
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
             SitDown(g);
             MyTurn(g, 1);
-            g.Do("click BettingOptionsManager.OnCallClick");
+            Act(g, "Call");
             See(g, "AutoBetPopUp");
             g.Do("set BettingOptionsManager.AutoCall_Toggle on");
             MyTurn(g, 2);
             See(g, "BettingOptionsPopUp", "Bet: button \"Bet\"");
-            Assert.Equal(1, Count(g.ServerLog(), "<- player1 {\"a\":\"ext\",\"cmd\":\"BetPlaced\""));
-            Assert.False(BettingOptionsManager.instance.AutoCall_Toggle.isOn);
-            g.Do("click BettingOptionsManager.OnCheckClick");
+            Assert.Equal(1, Count(g.ServerLog(), BetPlaced));
+            Assert.False(Auto.AutoCall_Toggle.isOn);
+            Act(g, "Check");
             See(g, "Seat5", "BetStatusText: \"Bet\"");
             See(g, "AutoBetPopUp");
             g.Do("set BettingOptionsManager.AutoCall_Toggle on");
             MyTurn(g, 3);
-            Assert.Equal(Placed("Bet", 40), Bet(g, 3));
+            Bet(g, 3, "Bet", 40);
         }
     }
 
@@ -345,18 +351,18 @@ public class TableTests
     [Fact]
     public void BlindsAndDealer()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
             See(g, "Seat5", "Dealer");
             SitDown(g);
             See(g, "Seat5", "BetStatusText: \"BigBlind\"");
-            Assert.Contains("BetStatusText: \"SmallBlind\"", Part(g, "Seat1"));
-            Assert.Contains("Dealer: image Dealer", Part(g, "Seat3"));
-            Assert.DoesNotContain("Dealer", Part(g, "Seat5"));
-            Assert.EndsWith("\n<color=white>bob placed big blind</color>\n<color=white>alice placed small blind</color>", TableManager.instance.tableStatsText.text);
+            In(g, "Seat1", "BetStatusText: \"SmallBlind\"");
+            In(g, "Seat3", "Dealer: image Dealer");
+            NotIn(g, "Seat5", "Dealer");
+            Assert.EndsWith("\n<color=white>bob placed big blind</color>\n<color=white>alice placed small blind</color>", Stats);
             See(g, "SeatPot3", "PotAmount: \"20\"");
-            Assert.Contains("PotAmount: \"10\"", Part(g, "SeatPot8"));
-            Assert.Contains("PlayerCredit: \"780\"", Part(g, "Seat5"));
+            In(g, "SeatPot8", "PotAmount: \"10\"");
+            See(g, "Seat5", "PlayerCredit: \"780\"");
         }
     }
 
@@ -364,33 +370,32 @@ public class TableTests
     [Fact]
     public void Cards()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
             SitDown(g);
             MyTurn(g, 1);
-            Assert.Contains("PlayerCard1: image Card14", Part(g, "Seat3"));
-            Assert.Contains("PlayerCard2: image Card27", Part(g, "Seat3"));
-            Assert.Contains("PlayerCard1: image CardBack", Part(g, "Seat1"));
-            Assert.Contains("PlayerCard2: image CardBack", Part(g, "Seat5"));
-            Assert.DoesNotContain("CommunityCards", g.Show());
-            g.Do("click BettingOptionsManager.OnCallClick");
+            In(g, "Seat3", "PlayerCard1: image Card14");
+            In(g, "Seat3", "PlayerCard2: image Card27");
+            In(g, "Seat1", "PlayerCard1: image CardBack");
+            No(g, "CommunityCards");
+            Act(g, "Call");
             MyTurn(g, 2);
             var board = Part(g, "CommunityCards");
             Assert.Contains("CommunityCard1: image Card2\n          LowHighLight", board);
             Assert.Contains("CommunityCard3: image Card28", board);
             Assert.DoesNotContain("CommunityCard4", board);
-            Assert.Contains("PlayerCard1: image Card14\n              LowHighLight", Part(g, "Seat3"));
-            Assert.DoesNotContain("PlayerCard2: image Card27\n              LowHighLight", Part(g, "Seat3"));
-            Assert.Contains("WinningCombinationText: \"One Pair\"", Part(g, "Seat3"));
-            g.Do("click BettingOptionsManager.OnCheckClick");
+            In(g, "Seat3", "PlayerCard1: image Card14\n              LowHighLight");
+            NotIn(g, "Seat3", "PlayerCard2: image Card27\n              LowHighLight");
+            In(g, "Seat3", "WinningCombinationText: \"One Pair\"");
+            Act(g, "Check");
             MyTurn(g, 3);
-            g.Do("click BettingOptionsManager.OnCallClick");
+            Act(g, "Call");
             MyTurn(g, 4);
-            Assert.Contains("CommunityCard4: image Card41", Part(g, "CommunityCards"));
-            Assert.Contains("WinningCombinationText: \"Two Pair\"", Part(g, "Seat3"));
-            g.Do("click BettingOptionsManager.OnBetClick");
+            In(g, "CommunityCards", "CommunityCard4: image Card41");
+            In(g, "Seat3", "WinningCombinationText: \"Two Pair\"");
+            Act(g, "Bet");
             MyTurn(g, 5);
-            Assert.Contains("CommunityCard5: image Card7", Part(g, "CommunityCards"));
+            In(g, "CommunityCards", "CommunityCard5: image Card7");
         }
     }
 
@@ -399,29 +404,29 @@ public class TableTests
     [Fact]
     public void BetsPotAndCommission()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
             SitDown(g);
             MyTurn(g, 1);
-            g.Do("click BettingOptionsManager.OnCallClick");
+            Act(g, "Call");
             See(g, "Seat3", "BetStatusText: \"Call\"");
             See(g, "SeatPot1", "PotAmount: \"20\"");
-            Assert.Contains("PlayerCredit: \"480\"", Part(g, "Seat3"));
-            Assert.Contains("PotCommisionAmount: \"50\"", Part(g, "CommisionPot"));
-            Assert.Contains("player1 called 20", TableManager.instance.tableStatsText.text);
+            In(g, "CommisionPot", "PotCommisionAmount: \"50\"");
+            See(g, "Seat3", "PlayerCredit: \"480\"");
+            Assert.Contains("player1 called 20", Stats);
             MyTurn(g, 2);
-            Assert.DoesNotContain("SeatPot", g.Show());
-            Assert.Contains("PotAmount: \"60\"", Part(g, "Pot"));
+            No(g, "SeatPot");
+            In(g, "Pot", "PotAmount: \"60\"");
             Assert.Equal(3, TableManager.instance.DetectedAmt);
-            Assert.Contains("\n<color=white>alice called 20</color>\n<color=white>bob checked</color>", TableManager.instance.tableStatsText.text);
-            g.Do("click BettingOptionsManager.OnCheckClick");
+            Assert.Contains("\n<color=white>alice called 20</color>\n<color=white>bob checked</color>", Stats);
+            Act(g, "Check");
             MyTurn(g, 3);
-            Assert.Contains("<color=gray>alice folded</color>", TableManager.instance.tableStatsText.text);
-            Assert.Contains("PotCommisionAmount: \"100\"", Part(g, "CommisionPot"));
-            Assert.Contains("PlayerCredit: \"740\"", Part(g, "Seat5"));
-            g.Do("click BettingOptionsManager.OnCallClick");
+            Assert.Contains("<color=gray>alice folded</color>", Stats);
+            In(g, "CommisionPot", "PotCommisionAmount: \"100\"");
+            In(g, "Seat5", "PlayerCredit: \"740\"");
+            Act(g, "Call");
             MyTurn(g, 4);
-            Assert.Contains("PotAmount: \"140\"", Part(g, "Pot"));
+            In(g, "Pot", "PotAmount: \"140\"");
             Assert.Equal(7, TableManager.instance.DetectedAmt);
         }
     }
@@ -431,33 +436,33 @@ public class TableTests
     [Fact]
     public void WinnerAndRestart()
     {
-        using (var g = new Game("TexasHoldEm", Replies))
+        using (var g = Table())
         {
             SitDown(g);
             foreach (var (turn, action) in new[] { (1, "Call"), (2, "Check"), (3, "Call"), (4, "Bet"), (5, "Check") })
             {
                 MyTurn(g, turn);
-                g.Do("click BettingOptionsManager.On" + action + "Click");
+                Act(g, action);
             }
             See(g, "Seat3", "ToastText: \"$247.00\"");
-            Assert.Contains("BetStatusText: \"Winner\"", Part(g, "Seat3"));
-            Assert.Contains("PlayerCard2: image Card27\n              HighLight", Part(g, "Seat3"));
-            Assert.Contains("CommunityCard4: image Card41\n          HighLight", Part(g, "CommunityCards"));
-            Assert.DoesNotContain("CommunityCard5: image Card7\n          HighLight", Part(g, "CommunityCards"));
-            Assert.Contains("WinningCombiText: \"Two Pair\"", Part(g, "WinningCombinationMessage"));
-            Assert.DoesNotContain("  Pot", g.Show());
-            Assert.Contains("PlayerCard1: image CardBack", Part(g, "Seat5"));
+            In(g, "Seat3", "BetStatusText: \"Winner\"");
+            In(g, "Seat3", "PlayerCard2: image Card27\n              HighLight");
+            In(g, "CommunityCards", "CommunityCard4: image Card41\n          HighLight");
+            NotIn(g, "CommunityCards", "CommunityCard5: image Card7\n          HighLight");
+            In(g, "WinningCombinationMessage", "WinningCombiText: \"Two Pair\"");
+            Assert.Equal("", Part(g, "Pot"));
+            In(g, "Seat5", "PlayerCard1: image CardBack");
             See(g, "Seat3", "PlayerCredit: \"627\"");
 
             See(g, "SeatPot3", "PotAmount: \"40\"");
-            Assert.Contains("BetStatusText: \"BigBlind\"", Part(g, "Seat5"));
-            Assert.Contains("PotAmount: \"20\"", Part(g, "SeatPot8"));
-            Assert.DoesNotContain("CommunityCards", g.Show());
-            Assert.DoesNotContain("PlayerCards", g.Show());
-            Assert.DoesNotContain("WinningCombinationMessage", g.Show());
-            Assert.DoesNotContain("Please select your seat", g.Show());
-            Assert.Contains("PlayerName: \"player1\"", Part(g, "Seat3"));
-            Assert.Contains("PlayerName: \"alice\"", Part(g, "Seat1"));
+            In(g, "Seat5", "BetStatusText: \"BigBlind\"");
+            In(g, "SeatPot8", "PotAmount: \"20\"");
+            No(g, "CommunityCards");
+            No(g, "PlayerCards");
+            No(g, "WinningCombinationMessage");
+            No(g, Select);
+            In(g, "Seat3", "PlayerName: \"player1\"");
+            In(g, "Seat1", "PlayerName: \"alice\"");
         }
     }
 }

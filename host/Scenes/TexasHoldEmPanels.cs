@@ -33,7 +33,7 @@ namespace Host
 
             var menu = Go("TableMenu", canvas);
 
-            // Table stats log (T1 builds the log; its Animator's "Open" decides whether it is in view) and game stats.
+            // The table stats log (built with the table; its Animator's "Open" decides whether it is in view) and game stats.
             var statsToggle = Button(menu, "TableStatsButton", "Stats", table.ToggleTableStats, "TableManager.ToggleTableStats");
             var slide = statsToggle.gameObject.AddComponent<SlidingPanel>();
             slide.Animator = table.tableStatsAnimator;
