@@ -8,7 +8,7 @@ public class SplashTests
     [Fact]
     public void VersionCheck()
     {
-        using (var g = new Game("SplashScene", "splash-same.json"))
+        using (var g = new Game("SplashScene", "splash.json"))
         {
             Assert.True(g.Until(() => EngineHost.LoadedScene == "LoginScene"));
             Assert.Contains("LoginScene", g.Show());
