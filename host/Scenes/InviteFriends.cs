@@ -94,15 +94,6 @@ namespace Host
             Set(entry, "buttonText", invite.GetComponentInChildren<Text>());
             return row;
         }
-
-        // A button of a row prefab: wired to the row's own method, so each clone calls itself.
-        static Button RowButton(GameObject row, string label, UnityEngine.Events.UnityAction action)
-        {
-            var button = Add<Button>(label, row);
-            Label(button.gameObject, "Text", label);
-            button.onClick.AddListener(action);
-            return button;
-        }
     }
 
     // Stands in for the friend row's toggle wired in the scene to InvitedFriendsInfo.OnClickSelectionCheck

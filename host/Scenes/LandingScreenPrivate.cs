@@ -148,14 +148,5 @@ namespace Host
             RowButton(row, "Remove", friend.OnClickCrossButton);
             return row;
         }
-
-        // A button of a row that is cloned: wired to the row's own method, so each clone calls itself.
-        static Button RowButton(GameObject row, string label, UnityEngine.Events.UnityAction action)
-        {
-            var button = Add<Button>(label, row);
-            Label(button.gameObject, "Text", label);
-            button.onClick.AddListener(action);
-            return button;
-        }
     }
 }
