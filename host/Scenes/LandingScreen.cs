@@ -364,9 +364,7 @@ namespace Host
             Set(entry, "bonusImg", bonus);
             Set(entry, "bonusChipsAmountText", Label(bonus, "BonusChips", ""));
             Set(entry, "priceText", Label(row, "Price", ""));
-            var buy = Add<Button>("Buy", row);
-            Label(buy.gameObject, "Text", "Buy");
-            buy.onClick.AddListener(entry.BuyItem);
+            RowButton(row, "Buy", entry.BuyItem);
             return row;
         }
 

@@ -113,9 +113,7 @@ namespace Host
             item.RequestSent_Text = Label(row, "RequestsSent", "");
             item.Players_Text = Label(row, "Players", "");
             item.Status_Text = Label(row, "Status", "");
-            var join = Add<Button>("Join", row);
-            Label(join.gameObject, "Text", "Join");
-            join.onClick.AddListener(item.OnClickItem);
+            RowButton(row, "Join", item.OnClickItem);
             return row;
         }
 
