@@ -5,7 +5,7 @@ using UnityEngine;
 /// Moves its GameObject towards TargetPos over Duration seconds of game time. Animate moves a seat
 /// (local position) and leaves it there. AnimateCoin flies a coin (world position), then hides it
 /// and puts it back where it started, ready for the next bet. DisablePopUpAnimation is run by the
-/// popup's owner: the popup slides to TargetPos, is hidden and gets its place back.
+/// popup's owner and hides the popup.
 /// </summary>
 public class MoveAnimation : MonoBehaviour
 {
@@ -17,9 +17,6 @@ public class MoveAnimation : MonoBehaviour
 
     private Vector3 coinStartPos;
     private bool coinMoving;
-    private int popUpGeneration;
-    private bool popUpHomeKnown;
-    private Vector3 popUpHome;
 
     public void Animate()
     {
@@ -73,38 +70,12 @@ public class MoveAnimation : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    // Each call to DisablePopUpAnimation makes the hides begun before it stale, so the call that
-    // TableManager.ShowMessagePopUp passes to StopCoroutine really stops a running hide.
+    // The popup's owner starts this to hide it. The hide is done at once, so a popup that its owner shows
+    // again right after (the next turn's popups) stays shown. The body runs only once started: the call
+    // that TableManager.ShowMessagePopUp hands to StopCoroutine hides nothing.
     public IEnumerator DisablePopUpAnimation()
     {
-        popUpGeneration++;
-        return HidePopUp(popUpGeneration);
-    }
-
-    IEnumerator HidePopUp(int generation)
-    {
-        if (!popUpHomeKnown)
-        {
-            popUpHomeKnown = true;
-            popUpHome = transform.localPosition;
-        }
-        float t = 0;
-        while (true)
-        {
-            if (generation != popUpGeneration)
-            {
-                transform.localPosition = popUpHome;
-                yield break;
-            }
-            if (t >= Duration)
-            {
-                break;
-            }
-            t += Time.deltaTime;
-            transform.localPosition = Vector3.Lerp(popUpHome, TargetPos, t / Duration);
-            yield return null;
-        }
         gameObject.SetActive(false);
-        transform.localPosition = popUpHome;
+        yield break;
     }
 }

@@ -347,6 +347,28 @@ public class TableTests
         }
     }
 
+    // A popup shown again right after its hide began stays shown (issue 10): the player's own turn right after
+    // another's, and the auto-bet toggles when the next turn follows an auto-action at once.
+    [Fact]
+    public void PopUpShownAgainStays()
+    {
+        using (var g = new Game("TexasHoldEm", "table.json", "table-quickturn.json"))
+        {
+            SitDown(g);
+            MyTurn(g, 1);
+            Act(g, "Call");
+            MyTurn(g, 3);
+            g.Until(() => false, 1);
+            In(g, "BettingOptionsPopUp", "Check: button");
+            Act(g, "Check");
+            See(g, "AutoBetPopUp");
+            g.Do("set BettingOptionsManager.AutoCheck_Toggle on");
+            MyTurn(g, 4);
+            g.Until(() => false, 1);
+            In(g, "AutoBetPopUp", "AutoCheck: toggle off");
+        }
+    }
+
     // Job 6: the blinds: stats lines, blind labels and chips, the dealer button moves to the dealer's seat.
     [Fact]
     public void BlindsAndDealer()

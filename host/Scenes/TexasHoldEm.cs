@@ -91,7 +91,7 @@ namespace Host
             table.WinningCombinationMessage = Go("WinningCombinationMessage", tableGo, false);
             table.WinningCombiText = Label(table.WinningCombinationMessage, "WinningCombiText", "");
             table.MessagePopUp = Go("MessagePopUp", tableGo, false);
-            table.MessagePopUp.AddComponent<MoveAnimation>().TargetPos = new Vector3(0, 400, 0);
+            table.MessagePopUp.AddComponent<MoveAnimation>();
             table.MessagePopUpText = Label(table.MessagePopUp, "MessageText", "");
 
             table.BuyInPopUp = BuyInPopUp(tableGo, table);
@@ -252,7 +252,7 @@ namespace Host
             var betting = go.AddComponent<BettingOptionsManager>();
 
             betting.BettingOptionsPopUp = Go("BettingOptionsPopUp", go, false);
-            betting.BettingOptionsPopUp.AddComponent<MoveAnimation>().TargetPos = new Vector3(0, -300, 0);
+            betting.BettingOptionsPopUp.AddComponent<MoveAnimation>();
             betting.BettingTimerText = Label(betting.BettingOptionsPopUp, "Timer", "");
             betting.Fold_Button = Hidden(Button(betting.BettingOptionsPopUp, "Fold", "Fold", betting.OnFoldClick, "BettingOptionsManager.OnFoldClick"));
             betting.Check_Button = Hidden(Button(betting.BettingOptionsPopUp, "Check", "Check", betting.OnCheckClick, "BettingOptionsManager.OnCheckClick"));
@@ -279,7 +279,7 @@ namespace Host
 
             // Auto-actions, offered while another player is to act.
             betting.AutoBetPopUp = Go("AutoBetPopUp", go, false);
-            betting.AutoBetPopUp.AddComponent<MoveAnimation>().TargetPos = new Vector3(0, -300, 0);
+            betting.AutoBetPopUp.AddComponent<MoveAnimation>();
             betting.AutoCheck_Fold_Toggle = AutoToggle(betting, "AutoCheckFold", "Check/Fold");
             betting.AutoCheck_Toggle = AutoToggle(betting, "AutoCheck", "Check");
             betting.AutoCall_Toggle = AutoToggle(betting, "AutoCall", "Call Any");
@@ -290,7 +290,7 @@ namespace Host
         static Text AmountPopUp(GameObject popup, string handler, Action scroll, Action halfPot, Action pot, Action allIn,
             out InputField amount, out Slider slider, out Image fill, out Text min, out Text max, out GameObject halfPotButton, out GameObject potButton, out GameObject allInButton)
         {
-            popup.AddComponent<MoveAnimation>().TargetPos = new Vector3(0, -300, 0);
+            popup.AddComponent<MoveAnimation>();
             var timer = Label(popup, "Timer", "");
             Label(popup, "MinCaption", "Min:");
             min = Label(popup, "MinAmount", "");
