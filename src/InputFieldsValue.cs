@@ -267,6 +267,7 @@ public class InputFieldsValue : MonoBehaviour
 
     public void NavigateToSceneWithDelay()
     {
+        smartFox.RemoveAllEventListeners();
         SceneManager.LoadScene(NavigateToScene);
     }
 

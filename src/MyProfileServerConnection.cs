@@ -35,6 +35,8 @@ public class MyProfileServerConnection : MonoBehaviour
 		Initialize();
 		CheckConnectionStatus();
 		RegisterListeners();
+		// The logout buttons' own scene is loaded by InputFieldsValue.OnLogOut.
+		smartFox.RemoveEventListener(SFSEvent.LOGOUT, OnLogOut);
 		if (!SmartFoxConnection.IsInitialized) smartFox.Connect(ServerIP, ServerPort); else SendLoginRequest();
 	}
 

@@ -114,22 +114,25 @@ public class ProfileTests
         }
     }
 
-    // Back logs out and opens the landing screen; logout logs out to the login scene.
+    // Opened from the lobby, Back logs out and opens the landing screen, Logout the login scene, with no
+    // failed scene load on the way.
     [Fact]
     public void BackAndLogout()
     {
-        using (var g = Loaded("profile.json"))
-        {
-            Assert.Contains("-> click InputFieldsValue.SendLogoutRequest LandingScreen", g.Show());
-            g.Do("click InputFieldsValue.SendLogoutRequest LandingScreen");
-            Assert.True(g.Until(() => EngineHost.LoadedScene == "LandingScreen"));
-            Assert.True(g.Logged("Succesfully logout"));
-        }
-        using (var g = Loaded("profile.json"))
-        {
-            g.Do("click InputFieldsValue.DisconnectConnection");
-            Assert.True(g.Until(() => EngineHost.LoadedScene == "LoginScene"));
-        }
+        foreach (var (button, scene) in new[] { ("InputFieldsValue.SendLogoutRequest LandingScreen", "LandingScreen"), ("InputFieldsValue.DisconnectConnection", "LoginScene") })
+            using (var g = new Game("LandingScreen", "lobby.json", "profile.json"))
+            {
+                Assert.True(g.Until(() => g.Show().Contains("VirtualMoney: \"12000\"")));
+                g.Do("click FooterController.OnPlayerProfileClick");
+                g.Do("click LandingScreenScript.OnEditProfileClick");
+                Assert.True(g.Until(() => g.Show().Contains("City: dropdown \"Bengaluru\"")));
+                Assert.Contains("-> click " + button, g.Show());
+                g.Do("click " + button);
+                g.Until(() => false, 3);
+                Assert.Equal(scene, EngineHost.LoadedScene);
+                Assert.True(g.Logged("Succesfully logout"));
+                Assert.False(g.Logged("couldn't be loaded"));
+            }
     }
 
     // The pending requests from the lobby room show as a badge; each answer goes to the server,
