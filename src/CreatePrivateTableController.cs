@@ -71,11 +71,11 @@ public class CreatePrivateTableController : MonoBehaviour
         {
             blueBG.SetActive(true);
         }
-        // Returning from the profile or invite screen requests the dropdown data at once and
-        // rebuilds the invited-friend rows. The table charge is not requested on this path.
+        // Returning from the profile or invite screen requests the dropdown data and the table
+        // charge at once and rebuilds the invited-friend rows.
         if (UserData.LastLevel == "Personal_profile" || UserData.LastLevel == "InviteFriends")
         {
-            PrivateTableConnectionResponse.instance.SendFillDropDownPrivateTableRequest();
+            SendFillDropDownRequest();
              ShowInvitedFriends();
         }
         else
@@ -305,11 +305,11 @@ public class CreatePrivateTableController : MonoBehaviour
     public void OnCreatePrivateTable()
     {
         
-        // Any money type other than "Real Money" is checked against the virtual balance. The
-        // balance string must be a whole number or int.Parse throws.
+        // Any money type other than "Real Money" is checked against the virtual balance. The real
+        // balance may have cents; the virtual balance string must be a whole number or int.Parse throws.
         if (LandingScreenScript.GameMoneytype == "Real Money")
         {
-            if (PrivateTableConnectionResponse.instance.MinRequiredBalance <= int.Parse(UserData.real_money))
+            if (PrivateTableConnectionResponse.instance.MinRequiredBalance <= double.Parse(UserData.real_money))
             {
                 PrivateTableConnectionResponse.instance.SendCreatePrivateTableRequest();
             }

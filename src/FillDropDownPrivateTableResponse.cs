@@ -37,10 +37,11 @@ public class FillDropDownPrivateTableResponse : MonoBehaviour
 
     public void OnValueAssign()
     {
-        // On a failed result the dropdowns keep their old options. Table types are filled before
-        // blinds, and pot types are not rebuilt here.
+        // On a failed result the dropdowns keep their old options. Pot types and table types are
+        // filled before blinds.
         if (dbResult)
         {
+            CreatePrivateTableController.instance.AssignValuesToPotTypeDropDown();
             CreatePrivateTableController.instance.AssignValuesToTableTypeDropDown();
             CreatePrivateTableController.instance.AssignValuesToBlindDropDown();
         }

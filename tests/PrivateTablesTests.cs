@@ -61,14 +61,17 @@ public class PrivateTablesTests
         Assert.DoesNotContain("Accept: button", show);
     }
 
-    // The form: charge, the buy-in follows the blind and the slider the blind, the table id; too low a
-    // balance only shows a toast; created, the table's zone and room are set and TexasHoldEm loads.
+    // The form: charge, pot types, the buy-in follows the blind and the slider the blind, the table id; too
+    // low a balance only shows a toast; created, the table's zone and room are set and TexasHoldEm loads.
     [Fact]
     public void CreateTable()
     {
         using var g = OpenPanel();
         Assert.True(g.Until(() => g.Show().Contains("Value: \"50\"")));
         Assert.Contains("TableType: dropdown \"2/6\"", g.Show());
+        Assert.Contains("PotType: dropdown \"No Limit\"", g.Show());
+        g.Do("set CreatePrivateTableController.PotType_DropDown \"Pot Limit\"");
+        Assert.True(g.Logged("GameTypeId 2"));
         Assert.Equal("", g.Do("set CreatePrivateTableController.BuyInSlider 0.5"));
         Assert.Contains("Blind: dropdown \"250/500\"", g.Show());
         Assert.Contains("BuyIn: input \"20k/200k\"", g.Show());
@@ -89,6 +92,21 @@ public class PrivateTablesTests
         Assert.Equal("PT1003", ZoneAndNavigationManager._RoomToJoin);
     }
 
+    // In Real Money the balance with cents ($ 250.5) is checked: 25/50 needs 1050 (toast), 5/10 needs 250.
+    [Fact]
+    public void CreateRealMoneyTable()
+    {
+        using var g = OpenPanel();
+        Assert.True(g.Until(() => g.Show().Contains("Value: \"50\"")));
+        g.Do("set CreatePrivateTableController.MoneyType \"Real Money\"");
+        g.Do("set CreatePrivateTableController.SelectBlind_DropDown 25/50");
+        g.Do("click CreatePrivateTableController.OnCreatePrivateTable");
+        Assert.Contains("Text: \"You need minimum 1050 PC to create this table\"", g.Show());
+        g.Do("set CreatePrivateTableController.SelectBlind_DropDown 5/10");
+        g.Do("click CreatePrivateTableController.OnCreatePrivateTable");
+        Assert.True(g.Logged("(utf) moneyType: \"Real Money\""));
+    }
+
     // From the private-table form, or from the lobby's button.
     static Game OpenInviteFriends(bool fromLobby = false)
     {
@@ -100,7 +118,7 @@ public class PrivateTablesTests
     }
 
     // Ticking picks friends up to the limit (the next one is unticked with the popup); back on the form
-    // the picked friends show and one can be taken out.
+    // the picked friends show and one can be taken out; the charge comes again and goes with the table.
     [Fact]
     public void InviteFriendsToTable()
     {
@@ -127,6 +145,9 @@ public class PrivateTablesTests
         Assert.DoesNotContain("bob", Object.FindObjectsOfType<InvitedFriend>().Select(f => f.PlayerName.text));
         Assert.Equal(new[] { "alice", "dave", "frank", "gina" }, UserData.NameOfSelectedFriend);
         Assert.Equal(new[] { 7, 12, 14, 15 }, UserData.IDOfSelectedFriend);
+        Assert.True(g.Until(() => g.Show().Contains("Value: \"50\"")));
+        g.Do("click CreatePrivateTableController.OnCreatePrivateTable");
+        Assert.True(g.Logged("(double) amount: 50\n"));
     }
 
     // Opened from the lobby: accept a request, remove a friend after the confirmation, cancel a sent
