@@ -3,8 +3,6 @@
 // taking the player's actions from standard input (see Commands).
 using System;
 using System.Collections.Concurrent;
-using System.IO;
-using System.Text.Json;
 using System.Threading;
 using UnityEngine;
 
@@ -90,10 +88,8 @@ namespace Host
 
         static string Setting(string key, string fallback)
         {
-            var path = Path.Combine(AppContext.BaseDirectory, "settings.json");
-            if (!File.Exists(path)) return fallback;
-            using var doc = JsonDocument.Parse(File.ReadAllText(path), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
-            return doc.RootElement.TryGetProperty(key, out var v) ? v.ToString() : fallback;
+            string value = ServerData.Settings[key].Value;
+            return value == "" ? fallback : value;
         }
     }
 }

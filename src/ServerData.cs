@@ -8,8 +8,9 @@ using SimpleJSON;
 /// </summary>
 public static class ServerData
 {
-    static JSONNode settings = JSON.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
+    // The game's settings, parsed once: ServiceURL, ZoneAndNavigationManager and the host read theirs here too.
+    public static JSONNode Settings = JSON.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
 
-    public static string _ServerIP = settings["ServerIP"].Value;
-    public static int _ServerPort = settings["ServerPort"].AsInt;
+    public static string _ServerIP = Settings["ServerIP"].Value;
+    public static int _ServerPort = Settings["ServerPort"].AsInt;
 }

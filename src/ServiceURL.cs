@@ -1,16 +1,10 @@
-using System;
-using System.IO;
-using SimpleJSON;
-
 /// <summary>
 /// The web service's addresses. BaseURL (read from settings.json, ends with "/") has a service name
 /// appended by the callers; PlayerDetails and GetFooterValue are full addresses built from it.
 /// </summary>
 public static class ServiceURL
 {
-    static JSONNode settings = JSON.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
-
-    public static string BaseURL = settings["WebServiceURL"].Value;
+    public static string BaseURL = ServerData.Settings["WebServiceURL"].Value;
 
     // Appended to BaseURL by the callers.
     public static string MasterData = "getmasterdata";
