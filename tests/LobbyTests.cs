@@ -14,7 +14,7 @@ public class LobbyTests
         return g;
     }
 
-    static bool Shows(Game g, params string[] texts) => g.Until(() => { var s = g.Show(); return texts.All(s.Contains); }, 30);
+    static bool Shows(Game g, params string[] texts) => g.Until(() => { var s = g.Show(); return texts.All(s.Contains); });
 
     static bool Loaded(Game g, string scene) => g.Until(() => EngineHost.LoadedScene == scene, 30);
 
