@@ -137,16 +137,17 @@ public class BetPopUpHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Labels must hold whole numbers. If parsing fails, the error is logged and the amount, fill
-    /// and field keep their previous values.
+    /// Labels must hold whole numbers, kept within the min and max (a pot above the max gives the
+    /// max). If parsing fails, the error is logged and the amount, fill and field keep their
+    /// previous values.
     /// </summary>
     void SetAmountValueOnBtnClick(string BetAmt)
     {
         try
         {
-            RaiseAmount = int.Parse(BetAmt);
+            RaiseAmount = Math.Min(Math.Max(int.Parse(BetAmt), MinAmount), MaxAmount);
             ScrollFill_Image.fillAmount = RaiseScrollBar.value;
-            RaiseAmount_InputField.text = BetAmt;
+            RaiseAmount_InputField.text = RaiseAmount.ToString();
         }
         catch (Exception ex)
         {
@@ -170,9 +171,9 @@ public class BetPopUpHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Exactly 0 or 1 snaps to min or max. In between, the amount moves by range × slider delta and
-    /// is truncated at every step. For example, with min 100 and max 1100, moving from 0.2 to 0.35
-    /// adds 150. A set doChange skips one step and clears itself.
+    /// Exactly 0 or 1 snaps to min or max. In between, the amount is min + range × slider value,
+    /// truncated. For example, with min 100 and max 1100, 0.35 gives 450. A set doChange skips one
+    /// step and clears itself.
     /// </summary>
     void CalculateAmount()
     {
@@ -188,17 +189,7 @@ public class BetPopUpHandler : MonoBehaviour
             }
             else if (doChange == false)
             {
-
-                if (RaiseScrollBar.value > LastScrollValue)
-                {
-                    RaiseAmount += (MaxAmount - MinAmount) * (RaiseScrollBar.value - LastScrollValue);
-                }
-                else if (RaiseScrollBar.value < LastScrollValue)
-                {
-                    // The delta is negative here, so the same formula lowers the amount.
-                    RaiseAmount += (MaxAmount - MinAmount) * (RaiseScrollBar.value - LastScrollValue);
-                }
-                RaiseAmount = (int)RaiseAmount;
+                RaiseAmount = (int)(MinAmount + (MaxAmount - MinAmount) * RaiseScrollBar.value);
             }
             else
             {

@@ -108,8 +108,8 @@ public class BuyInPopUpScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Exactly 0 or 1 snaps to a limit. Otherwise the amount moves by range × slider delta,
-    /// truncated on each move. A set doChange skips one step and clears itself.
+    /// Exactly 0 or 1 snaps to a limit. Otherwise the amount is min + range × slider value,
+    /// truncated. A set doChange skips one step and clears itself.
     /// </summary>
     void CalculateBuyInAmount()
     {
@@ -125,17 +125,7 @@ public class BuyInPopUpScript : MonoBehaviour
             }
             else if (doChange == false)
             {
-
-                if (BuyInScrollBar.value > LastScrollValue)
-                {
-                    BuyInAmount += (MaxAmount - MinAmount) * (BuyInScrollBar.value - LastScrollValue);
-                }
-                else if (BuyInScrollBar.value < LastScrollValue)
-                {
-                    // The delta is negative here, so the amount drops.
-                    BuyInAmount += (MaxAmount - MinAmount) * (BuyInScrollBar.value - LastScrollValue);
-                }
-                BuyInAmount = (int)BuyInAmount;
+                BuyInAmount = (int)(MinAmount + (MaxAmount - MinAmount) * BuyInScrollBar.value);
             }
             else
             {
@@ -171,12 +161,13 @@ public class BuyInPopUpScript : MonoBehaviour
                 }
                 else
                 {
-                    // Makes the slider update that follows skip the delta step, so the typed
-                    // amount is not altered.
+                    // Makes the slider update that follows skip the step, so the typed amount is
+                    // not altered; an unchanged slider sends no update, so the flag is cleared.
                     doChange = true;
                     // Proportional position. For example, with min 100 and max 1100, typing 600
                     // gives 0.5.
                     BuyInScrollBar.value = (float)(float.Parse(BuyInAmount_InputField.text) - MinAmount) / (float)(MaxAmount - MinAmount);
+                    doChange = false;
                 }
                 LastScrollValue = BuyInScrollBar.value;
             }

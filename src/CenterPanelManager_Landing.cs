@@ -29,6 +29,7 @@ public class CenterPanelManager_Landing : MonoBehaviour
 		Tab1Content.SetActive (true);
 		Tab2Content.SetActive (false);
         buyChipsButton.SetActive(true);
+        realMoneyButton.SetActive(true);
         virtualMoneyButton.SetActive(false);
         redBG.SetActive(false);
         blueBG.SetActive(true);

@@ -1059,7 +1059,7 @@ public class ConnectionAndResponseScript : MonoBehaviour
 					UpdateAmountOfUserResponse.instance.PotAmount = data.GetDouble("potAmount");
 					UpdateAmountOfUserResponse.instance.PotComissionAmount = data.GetDouble("previous_pot");
 					UpdateAmountOfUserResponse.instance.PlayersAmount = data.GetDoubleArray("playersAmount");
-					TableManager.instance.AssignPotComissionAmount(UpdateAmountOfUserResponse.instance.PotAmount);
+					TableManager.instance.AssignPotComissionAmount(UpdateAmountOfUserResponse.instance.PotComissionAmount);
 					TableManager.instance.DisplayCommisionPot();
 					OnUpdateAmountOfUserAssigned();
 				}
@@ -1090,7 +1090,7 @@ public class ConnectionAndResponseScript : MonoBehaviour
 			case TURN_STATUS_CMD:
 				if (!IsGotGameInfo)
 					return;
-				if (TurnStatusResponse.instance.WhoseTurn == UserData.user_name&&AudioPlayer!=null)
+				if (data.GetUtfString("whoseTurn") == UserData.user_name&&AudioPlayer!=null)
 					AudioPlayer.GetComponent<SoundManager>().PlaySound("TimerSound");
 				try
 				{

@@ -332,7 +332,7 @@ public class CreatePrivateTableController : MonoBehaviour
 
     /// <summary>
     /// Turns the slider position back into an index, e.g. 4 items and 0.6 give 0.6/0.25 = 2.
-    /// Results are capped at listLength - 2.
+    /// Results are capped at listLength - 1, the last index (SetSliderValue's mapping reversed).
     /// </summary>
     int Selectedndex(int listLength)
     {
@@ -345,7 +345,7 @@ public class CreatePrivateTableController : MonoBehaviour
         }
         else
         {
-            index = listLength - 2;
+            index = listLength - 1;
         }
         return index;
     }
@@ -362,10 +362,10 @@ public class CreatePrivateTableController : MonoBehaviour
 
         Debug.Log("Call From Hearscscbfbrfbfgbf");
         Debug.Log("Index : " + Index);
-        // With the +1, the slider covers dropdown indexes 1 to listLength - 1. For example, 4
-        // stakes give 1 to 3.
-        PrivateTableConnectionResponse.instance.SendGetBuyInRequest(Index+1);
-        SelectBlind_DropDown.value = Index+1;
+        // The slider covers dropdown indexes 0 to listLength - 1. For example, 4 stakes give 0 to
+        // 3.
+        PrivateTableConnectionResponse.instance.SendGetBuyInRequest(Index);
+        SelectBlind_DropDown.value = Index;
         Debug.Log("SelectBlind_DropDown : " + SelectBlind_DropDown.value + " ,  Index : " + Index);
     }
     /// <summary>

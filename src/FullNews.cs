@@ -35,7 +35,9 @@ public class FullNews : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 
-        ResponseOfImageDownload(www);
+        // A failed download keeps the old banner.
+        if (www.error == null)
+            ResponseOfImageDownload(www);
 
     }
 

@@ -42,6 +42,11 @@ public class GameAndPlayersInfoResponses : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        ConnectionAndResponseScript.OnGameAndPlayersInfoAssigned -= OnValuesAssigned;
+    }
+
     public int[] PlayersID { get => playersID; set => playersID = value; }
     public bool[] IsServerAvtar { get => isServerAvtar; set => isServerAvtar = value; }
     public string TableName { get => tableName; set => tableName = value; }

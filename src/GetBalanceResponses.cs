@@ -42,6 +42,11 @@ public class GetBalanceResponses : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        ConnectionAndResponseScript.OnGetBalanceAssigned -= OnValuesAssigned;
+    }
+
 
     public bool LowBal { get => lowBal; set => lowBal = value; }
     public double MinAmount { get => minAmount; set => minAmount = value; }

@@ -749,6 +749,7 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         Loader.SetActive(true);
         ISFSObject obj = new SFSObject();
         obj.PutUtfString("moneyType", LandingScreenScript.GameMoneytype);
+        obj.PutInt("potTypeId", portId);
         smartFox.Send(new ExtensionRequest(GET_ALL_DROPDOWN_DATA_SIT_AND_GO, obj, smartFox.LastJoinedRoom));
     }
 
@@ -925,16 +926,14 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         {
             if (Fee_Prize_Index != Fee_Slider_Prize_Obj.GetIntArray("prizePoolList").Length - 1)
             {
-                // Maps the current index onto a 0..1 fraction. With 5 entries and index 2 this
-                // gives 1/4 * 2 = 0.5. The last index goes to the else branch and is set to
-                // exactly 1, which also avoids dividing by zero when the list holds a single
-                // entry.
-                float fee_presentage = 1F / (Fee_Slider_Prize_Obj.GetIntArray("prizePoolList").Length - 1);
-                BuyInScrollBar.value = fee_presentage * Fee_Prize_Index;
+                // The slider's range is 0..count-1 (AssignValueToFee_Slider_Prize), so the index
+                // is the slider value: with 5 entries index 2 gives 2. The last index goes to the
+                // else branch and is set to the range's end.
+                BuyInScrollBar.value = Fee_Prize_Index;
             }
             else
             {
-                BuyInScrollBar.value = 1;
+                BuyInScrollBar.value = BuyInScrollBar.maxValue;
             }
         }
     }
@@ -949,7 +948,7 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
     public void OnValueChangeOfBuyInSlider()
     {
         SliderValueChanging = true;
-        if (BlindTypeValue != null && Fee_Slider_Prize_Obj.GetIntArray("prizePoolList").Length > 0)
+        if (Fee_Slider_Prize_Obj != null && Fee_Slider_Prize_Obj.GetIntArray("prizePoolList").Length > 0)
         {
             // The slider value is truncated to an integer index. A value of 2.7 selects index 2.
             // The prize, entry fee and tournament id lists are read at the same index, so they

@@ -58,6 +58,11 @@ public class InfoResponses : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        ConnectionAndResponseScript.OnInfoAssigned -= OnInfoAssignedFunctionality;
+    }
+
     public int[] PlayersID { get => playersID; set => playersID = value; }
     public bool[] IsServerAvtar { get => isServerAvtar; set => isServerAvtar = value; }
     public bool[] PlayerType { get => playerType; set => playerType = value; }

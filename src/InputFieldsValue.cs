@@ -161,6 +161,9 @@ public class InputFieldsValue : MonoBehaviour
     private int PlayerCountryID;
     private int PlayerStateID;
     private int PlayerCityID;
+    // The saved details (GetUserDetail), so a list that comes after them still selects the saved
+    // choice.
+    private JSONNode PlayerDetail;
 
     void Awake()
     {
@@ -715,7 +718,7 @@ public class InputFieldsValue : MonoBehaviour
     {
         Debug.Log("User ID : " + UserData.user_id);
         WWWForm form = new WWWForm();
-        form.AddField("user_id", UserData.user_name);
+        form.AddField("user_id", UserData.user_id);
 
         WWW loginrequest = new WWW(ServiceURL.PlayerDetails, form);
         Debug.Log("Sending Request for GetUserDetail : " + ServiceURL.PlayerDetails);
@@ -741,6 +744,7 @@ public class InputFieldsValue : MonoBehaviour
             {
 
                 var data = loginResponse["udata"];
+                PlayerDetail = data;
                 Debug.Log("getting response" + data);
                 userName.text = data["user_name"].Value;
                 FirstName.text = data["first_name"].Value;
@@ -763,8 +767,8 @@ public class InputFieldsValue : MonoBehaviour
                 OnStateChange();
 
                 // IndexOf gives -1 for an id that is not in the list, so the + 1 lands on 0, the
-                // placeholder. These four dropdowns are set only here. If a list's reply has not
-                // arrived yet, its dropdown stays on the placeholder.
+                // placeholder. If a list's reply has not arrived yet, its *Func sets the dropdown
+                // when it comes.
                 Gender.value= Gender_id.IndexOf(data["sex_id"].AsInt) + 1;
                 Language.value = language_id.IndexOf(data["language_id"].AsInt) + 1;
                 RecoveryQuestion.value = RecoveryQuestion_id.IndexOf(data["recovery_question_id"].AsInt)+1;
@@ -780,9 +784,9 @@ public class InputFieldsValue : MonoBehaviour
                 Real_Money.text = data["real_money"].Value;
                 Location.text = data["country_name"].Value;
 
-                // Total wins arrive as text, so the test is against "0". With no wins, both card
-                // panels stay hidden.
-                if(data["total_game_win"].Value != "0")
+                // Total wins arrive as text, so the test is against "0". With no wins, or no best
+                // hand, both card panels stay hidden.
+                if(data["total_game_win"].Value != "0" && !string.IsNullOrEmpty(data["best_winning_card"].Value))
                 {
                     AssignCard(data["best_winning_card"].Value);
                 }
@@ -1074,6 +1078,7 @@ public class InputFieldsValue : MonoBehaviour
         yield return loginRequest;
         var loginResponse = JSON.Parse(loginRequest.text);
         Debug.Log("response of save : " + loginRequest.text);
+        if (loginResponse == null) yield break;
 
         // Status 0 only logs the message. Only status 1 shows it to the player as a toast.
         var status = loginResponse["status"].AsInt;
@@ -1136,6 +1141,7 @@ public class InputFieldsValue : MonoBehaviour
 
         Debug.Log("Checking for response" + loginrequest.text);
         var loginResponse = JSON.Parse(loginrequest.text);
+        if (loginResponse == null) yield break;
 
         var status = loginResponse["status"].AsInt;
         if (status == 0)
@@ -1177,6 +1183,7 @@ public class InputFieldsValue : MonoBehaviour
 
         Debug.Log("Checking for response.." + loginRequest.text);
         var loginResponse = JSON.Parse(loginRequest.text);
+        if (loginResponse == null) yield break;
        
         var status = loginResponse["status"].AsInt;
         if (status == 0)
@@ -1277,6 +1284,7 @@ public class InputFieldsValue : MonoBehaviour
         {
             RecoveryQuestion.options.Add(new Dropdown.OptionData(item));
         }
+        if (PlayerDetail != null) RecoveryQuestion.value = RecoveryQuestion_id.IndexOf(PlayerDetail["recovery_question_id"].AsInt) + 1;
     }
     public void LanguageFunc()
     {
@@ -1287,6 +1295,7 @@ public class InputFieldsValue : MonoBehaviour
         {
             Language.options.Add(new Dropdown.OptionData(item));
         }
+        if (PlayerDetail != null) Language.value = language_id.IndexOf(PlayerDetail["language_id"].AsInt) + 1;
     }
     public void CurrencyFunc()
     {
@@ -1302,6 +1311,7 @@ public class InputFieldsValue : MonoBehaviour
         {
             Currency.options.Add(new Dropdown.OptionData(item));
         }
+        if (PlayerDetail != null) Currency.value = currency_id.IndexOf(PlayerDetail["currency_id"].AsInt) + 1;
     }
     public void CityFunc(int city_details_id)
     {
@@ -1418,6 +1428,7 @@ public class InputFieldsValue : MonoBehaviour
         {
             Gender.options.Add(new Dropdown.OptionData(item));
         }
+        if (PlayerDetail != null) Gender.value = Gender_id.IndexOf(PlayerDetail["sex_id"].AsInt) + 1;
 
     }
     public void OnValueCVhangeFirstName()
@@ -1455,11 +1466,12 @@ public class InputFieldsValue : MonoBehaviour
         if (www.error == null)
         {
             Debug.Log("geting not error in terms of rofile pic ");
-            int h = www.texture.height;
-            int w = www.texture.width;
+            Texture2D texture = www.texture;
+            int h = texture.height;
+            int w = texture.width;
             // The rect covers the whole texture, and Vector2.zero puts the pivot at the
             // bottom-left corner.
-            profilePic_profileEdit.sprite = Sprite.Create(www.texture, new Rect(0, 0, w, h), Vector2.zero);
+            profilePic_profileEdit.sprite = Sprite.Create(texture, new Rect(0, 0, w, h), Vector2.zero);
 
         }
         else

@@ -33,6 +33,10 @@ public class InvitedFriendsTable : MonoBehaviour {
 	{
 		Debug.Log (" RequestIds.Count "+RequestIds.Count);
 		Debug.Log ("TableItem is active : "+TableItem.activeSelf);
+		// Rows cloned by an earlier run go first, so each opening lists every invitation once.
+		foreach (Transform row in TableItemParent.transform) {
+			if (row.gameObject != TableItem && row.GetComponent<InviteTableController>() != null) Destroy(row.gameObject);
+		}
 		if (RequestIds.Count<1) {
 			return;
 		}

@@ -31,6 +31,9 @@ public class LoginGetDetails : MonoBehaviour {
 		JSONNode FooterValueResponse = JSON.Parse (FooterValueRequest.text);
 
 		Debug.Log ("FooterValueResponse : " + FooterValueRequest.text);
+		FooterValueRequest.Dispose ();
+		if (FooterValueResponse == null)
+			yield break;
 		
 		int status = FooterValueResponse ["status"].AsInt;
 

@@ -99,13 +99,13 @@ public class PlayersInfoResponses : MonoBehaviour
             TableManager.instance.AssignFoldedPlayers(FoldedPlayers);
         }
 
-        // The inactive list takes precedence. When InactiveUsers is non-null, the low-fund list is
-        // not checked, even if this player is not in it.
+        // The inactive list takes precedence. When this player is in InactiveUsers, the low-fund
+        // list is not checked.
         if (InactiveUsers != null)
         {
             CheckInactivePlayers();
         }
-        else if (LowFundPlayers != null)
+        if (LowFundPlayers != null && (InactiveUsers == null || System.Array.IndexOf(InactiveUsers, ConnectionAndResponseScript.instance.PlayerId) < 0))
         {
             CheckLowFundPlayers();
         }

@@ -339,6 +339,12 @@ public class PrivateTableConnectionResponse : MonoBehaviour
                 {
                     Debug.LogError(ex.Message);
                 }
+                // Not created: the black layer and loader go, so the form can be sent again.
+                if (!goToTable)
+                {
+                    BlackLayer.SetActive(false);
+                    GamePlayLoader.SetActive(false);
+                }
                 break;
             case GET_All_MY_INIVITATION_PRIVATE_TABLE:
                 {
@@ -641,7 +647,7 @@ public class PrivateTableConnectionResponse : MonoBehaviour
         val_m = val_m.ToLower();
         if (val_m.Contains("k"))
         {
-            selectedMinBuyIn = (int)(float.Parse(val_m.Replace("k", string.Empty)) * 1000);
+            selectedMinBuyIn = (int)(float.Parse(val_m.Replace("k", string.Empty), System.Globalization.CultureInfo.InvariantCulture) * 1000);
         }
         else
         {

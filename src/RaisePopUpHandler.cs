@@ -149,16 +149,16 @@ public class RaisePopUpHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Labels must be whole numbers. If parsing fails, the error is logged and the earlier amount
-    /// and field text stay.
+    /// Labels must be whole numbers, kept within the min and max (a pot above the max gives the
+    /// max). If parsing fails, the error is logged and the earlier amount and field text stay.
     /// </summary>
     void SetAmountValueOnBtnClick(string riseAmt)
     {
         try
         {
-            RaiseAmount = int.Parse(riseAmt);
+            RaiseAmount = Math.Min(Math.Max(int.Parse(riseAmt), MinAmount), MaxAmount);
             ScrollFill_Image.fillAmount = RaiseScrollBar.value;
-            RaiseAmount_InputField.text = riseAmt;
+            RaiseAmount_InputField.text = RaiseAmount.ToString();
         }
         catch (Exception ex)
         {
@@ -168,9 +168,9 @@ public class RaisePopUpHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Exactly 0 or 1 snaps to min or max. Otherwise the amount shifts by range × delta and is
-    /// truncated each move. For example, with min 50 and max 450, moving from 0.5 to 0.25 subtracts
-    /// 100. A set doChange skips a single step.
+    /// Exactly 0 or 1 snaps to min or max. Otherwise the amount is min + range × slider value,
+    /// truncated. For example, with min 50 and max 450, 0.25 gives 150. A set doChange skips a
+    /// single step.
     /// </summary>
     void CalculateAmount()
     {
@@ -186,17 +186,7 @@ public class RaisePopUpHandler : MonoBehaviour
             }
             else if (doChange == false)
             {
-
-                if (RaiseScrollBar.value > LastScrollValue)
-                {
-                    RaiseAmount += (MaxAmount - MinAmount) * (RaiseScrollBar.value - LastScrollValue);
-                }
-                else if (RaiseScrollBar.value < LastScrollValue)
-                {
-                    // A negative delta here lowers the amount with the same formula.
-                    RaiseAmount += (MaxAmount - MinAmount) * (RaiseScrollBar.value - LastScrollValue);
-                }
-                RaiseAmount = (int)RaiseAmount;
+                RaiseAmount = (int)(MinAmount + (MaxAmount - MinAmount) * RaiseScrollBar.value);
             }
             else
             {

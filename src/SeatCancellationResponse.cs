@@ -39,8 +39,8 @@ public class SeatCancellationResponse : MonoBehaviour
     {
         if (CancellationStatus)
         {
-            // The buy-in popup is closed for any cancelled seat, not only this player's.
-            if (TableManager.instance.BuyInPopUp.activeSelf)
+            // The buy-in popup is closed only when the cancelled seat is this player's.
+            if (TableManager.instance.BuyInPopUp.activeSelf && SeatNumber == TableManager.instance.MySeatNumber)
             {
                 TableManager.instance.DisableBuyInPopUp();
             }

@@ -614,7 +614,7 @@ public class SeatInfo : MonoBehaviour {
                 {
                     PlayerCard[j].GetComponent<HighLightCard>().ShowHighLightCard();
                     PlayerCard[j].GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                    Index ++;
+                    Index = j + 1;
                     break;
                 }
                 else
@@ -664,7 +664,9 @@ public class SeatInfo : MonoBehaviour {
             str = message; 
         }
         MessageText.text = str;
-        // The hide is scheduled by name, so renaming HideMessage leaves the message on screen.
+        // The hide is scheduled by name, so renaming HideMessage leaves the message on screen. An
+        // earlier message's hide is cancelled, so each message stays its full 3 seconds.
+        CancelInvoke("HideMessage");
         Invoke("HideMessage", 3);
     }
 

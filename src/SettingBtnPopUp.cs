@@ -22,7 +22,7 @@ public class SettingBtnPopUp : MonoBehaviour {
 
     private static bool IsVibrationOn = true;
     private static bool IsScreenShotOn = true;
-    private static bool IsBlockChatOn = true;
+    private static bool IsBlockChatOn = false;
 
     void Start()
     {

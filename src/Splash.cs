@@ -62,8 +62,9 @@ public class Splash : MonoBehaviour {
             JSONNode checkUpdatesResponse = JSON.Parse(checkUpdatesRequest.text);
             if (checkUpdatesResponse["status"].AsInt == 1)
             {
-                var currentVersion = float.Parse(Application.version);
-                var latestVersion = checkUpdatesResponse["app_version"].AsFloat;
+                // Compared part by part, e.g. 1.10 is newer than 1.9 and 1.0.1 newer than 1.0.
+                var currentVersion = new System.Version(Application.version);
+                var latestVersion = new System.Version(checkUpdatesResponse["app_version"].Value);
                 Debug.Log("Current Version : " + currentVersion);
                 Debug.Log("Latest Version : " + latestVersion);
                 if (currentVersion < latestVersion)
@@ -84,6 +85,7 @@ public class Splash : MonoBehaviour {
         {
             noInternetPopup.SetActive(true);
         }
+        checkUpdatesRequest.Dispose();
     }
 
     public void Download()

@@ -319,7 +319,7 @@ public class TableManager : MonoBehaviour
     }
     public void AssignRemainingAmountAftrDetection(double Amt)
     {
-        this.DetectedAmt = Amt;
+        this.RemainingAfterDetectionAmt = Amt;
     }
     public void AssignPotComissionAmount(double ComissionAmt)
     {
@@ -1580,6 +1580,8 @@ public class TableManager : MonoBehaviour
                     {
                         CommunityCard[i].GetComponent<HighLightCard>().ShowHighLightCard();
                         CommunityCard[i].GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                        // A matched card is done: no later winner's entries dim it again.
+                        j = WinnerCards.Length;
                         break;
                     }
                     else
@@ -1993,7 +1995,7 @@ public class TableManager : MonoBehaviour
         }
         else
         {
-            SettingPopup.SetActive(false);
+            SettingPopup.SetActive(true);
         }
     }
 

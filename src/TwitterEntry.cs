@@ -50,7 +50,9 @@ public class TwitterEntry : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
-        profilePic.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
+        Texture2D texture = www.texture;
+        www.Dispose();
+        profilePic.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
     }
 
     public void Invite()

@@ -53,6 +53,12 @@ public class LobbyTests
             Assert.Contains("Text: \"Your first deposit is matched up to $100.\"", g.Show());
             g.Do("click CenterPanelManager_Landing.OnHoldEmTableClick");
             Assert.True(g.Logged("money_type: \"Real Money\""));
+
+            // Back on the virtual tab, the switch to real money is offered again.
+            var center = Object.FindObjectOfType<CenterPanelManager_Landing>();
+            g.Do("click CenterPanelManager_Landing.OnTab1Click");
+            Assert.True(center.realMoneyButton.activeSelf);
+            Assert.False(center.virtualMoneyButton.activeSelf);
         }
     }
 
@@ -128,6 +134,7 @@ public class LobbyTests
             Assert.True(g.Until(() => lobby.SelectPotType.options.Count == 4 && lobby.SelectBlindType.options.Count == 4, 30));
             Assert.Equal("", g.Do("set HoldEmTableConnectionResponse.SelectPotType \"Pot Limit\""));
             Assert.True(g.Until(() => !lobby.Loader.activeSelf, 30));
+            Assert.Contains("\"cmd\":\"GetAllDropDownDataSitAndGo\",\"p\":{\"moneyType:utf\":\"Virtual Money\",\"potTypeId:int\":2}", g.ServerLog());
             lobby.Prize.text = "";
             Assert.Equal("", g.Do("set HoldEmTableConnectionResponse.SelectBlindType 25/50"));
             Assert.True(g.Until(() => lobby.Prize.text == "100", 30));
@@ -136,6 +143,10 @@ public class LobbyTests
             Assert.Contains("BlindType: dropdown \"25/50\"", show);
             Assert.Contains("PrizePool\n        Value: \"1000\"", show);
             Assert.Contains("EntryFee\n        Value: \"100\"", show);
+            // Set back from the chosen entry, the slider stays on it.
+            g.Do("click HoldEmTableConnectionResponse.SetSlider");
+            Assert.Contains("FeeSlider: slider 2 (0..3)", g.Show());
+            Assert.Contains("PrizePool\n        Value: \"1000\"", g.Show());
 
             g.Do("click HoldEmTableConnectionResponse.OnClickPLayInSit_Go");
             Assert.True(Loaded(g, "TexasHoldEm"));

@@ -41,6 +41,11 @@ public class PrivateTablesTests
         Assert.Contains("Table: \"PT2002\"", show);
         Assert.Contains("InvitedBy: \"alice\"", show);
         Assert.Equal(2, Count(show, "Accept: button"));
+        // Closed and opened again, the list shows each invitation once.
+        GameObject.Find("InvitationList").SetActive(false);
+        g.Do("click ShowInvitations/PanelOpener.Open");
+        g.Do("wait 0.1");
+        Assert.Equal(2, Count(g.Show(), "Accept: button"));
     }
 
     // A row's accept or reject answers that invitation and the row shows its new state.
@@ -61,8 +66,9 @@ public class PrivateTablesTests
         Assert.DoesNotContain("Accept: button", show);
     }
 
-    // The form: charge, pot types, the buy-in follows the blind and the slider the blind, the table id; too
-    // low a balance only shows a toast; created, the table's zone and room are set and TexasHoldEm loads.
+    // The form: charge, pot types, the buy-in follows the blind and the slider the blind (each position its
+    // own), the table id; too low a balance only shows a toast; created, the table's zone and room are set
+    // and TexasHoldEm loads; not created, the form can be sent again.
     [Fact]
     public void CreateTable()
     {
@@ -73,6 +79,11 @@ public class PrivateTablesTests
         g.Do("set CreatePrivateTableController.PotType_DropDown \"Pot Limit\"");
         Assert.True(g.Logged("GameTypeId 2"));
         Assert.Equal("", g.Do("set CreatePrivateTableController.BuyInSlider 0.5"));
+        Assert.Contains("Blind: dropdown \"25/50\"", g.Show());
+        Assert.Contains("BuyIn: input \"1k/10k\"", g.Show());
+        g.Do("set CreatePrivateTableController.BuyInSlider 0");
+        Assert.Contains("Blind: dropdown \"5/10\"", g.Show());
+        g.Do("set CreatePrivateTableController.BuyInSlider 1");
         Assert.Contains("Blind: dropdown \"250/500\"", g.Show());
         Assert.Contains("BuyIn: input \"20k/200k\"", g.Show());
         g.Do("click PrivateTableConnectionResponse.GetPrivateTableIDRequest");
@@ -90,6 +101,17 @@ public class PrivateTablesTests
         Assert.True(g.Until(() => EngineHost.LoadedScene == "TexasHoldEm"));
         Assert.Equal("PrivateTableZone", ZoneAndNavigationManager._GamePlayZone);
         Assert.Equal("PT1003", ZoneAndNavigationManager._RoomToJoin);
+
+        using var failed = OpenPanel("private-create-fails.json");
+        Assert.True(failed.Until(() => failed.Show().Contains("Value: \"50\"")));
+        failed.Do("set CreatePrivateTableController.SelectBlind_DropDown 5/10");
+        for (int attempt = 1; attempt <= 2; attempt++)
+        {
+            failed.Do("click CreatePrivateTableController.OnCreatePrivateTable");
+            Assert.True(failed.Until(() => failed.Logged("Response of CreatePrivateTable") && !failed.Show().Contains("GamePlayLoader")));
+            Assert.Equal(attempt, Count(string.Join("\n", failed.Log), "Request for CreatePrivateTable"));
+        }
+        Assert.Equal("LandingScreen", EngineHost.LoadedScene);
     }
 
     // In Real Money the balance with cents ($ 250.5) is checked: 25/50 needs 1050 (toast), 5/10 needs 250.

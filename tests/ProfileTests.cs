@@ -13,11 +13,15 @@ public class ProfileTests
         return g;
     }
 
-    // The six requests fill the form with the saved choices, the stats and best hand; the loader
-    // closes; the footer comes over SmartFox once the profile has joined the lobby room.
+    // The six requests fill the form with the saved choices (the details asked for by the player's id,
+    // the option lists before or after them), the stats and best hand; the loader closes; the footer
+    // comes over SmartFox once the profile has joined the lobby room.
     [Fact]
     public void ViewProfile()
     {
+        using (var g = Loaded("profile.json", "profile-lists-late.json"))
+            Assert.True(g.Until(() => g.Show().Contains("Gender: dropdown \"Female\"") && g.Show().Contains("Language: dropdown \"Hindi\"")
+                && g.Show().Contains("Currency: dropdown \"INR\"") && g.Show().Contains("RecoveryQuestion: dropdown \"Your favourite colour?\"")), g.Show());
         using (var g = Loaded("profile.json"))
         {
             var show = g.Show();

@@ -3,8 +3,8 @@ using Xunit;
 
 public class SplashTests
 {
-    // The splash checks the version: same (or older) -> LoginScene; newer -> update popup whose
-    // buttons act; no web service -> no-internet popup.
+    // The splash checks the version: same (or older) -> LoginScene; newer (1.1, or the patch 1.0.1) ->
+    // update popup whose buttons act; no web service -> no-internet popup.
     [Fact]
     public void VersionCheck()
     {
@@ -13,6 +13,8 @@ public class SplashTests
             Assert.True(g.Until(() => EngineHost.LoadedScene == "LoginScene"));
             Assert.Contains("LoginScene", g.Show());
         }
+        using (var g = new Game("SplashScene", "splash-patch.json"))
+            Assert.True(g.Until(() => g.Show().Contains("UpdateRequiredPopup")));
         using (var g = new Game("SplashScene", "splash-newer.json"))
         {
             Assert.True(g.Until(() => g.Show().Contains("UpdateRequiredPopup")));

@@ -189,6 +189,11 @@ public class TablePanelsTests
         Assert.Contains("Vibration: toggle off", g.Show());
         Assert.Contains("ScreenShot: toggle on", g.Show());
         Assert.Contains("BlockChat: toggle off", g.Show());
+        g.Do("click ConnectionAndResponseScript.OnClickSettingButton");
+        g.Do("click TableManager.OnClickSettingButton");
+        Assert.Contains("BlockChat: toggle off", g.Show());
+        g.Do("click TableManager.OnClickSettingButton");
+        Assert.DoesNotContain("SettingPopUp", g.Show());
     }
 
     // Job 15: a seated player's profile from UserHistory and the friend invite; the pending requests badge,

@@ -75,7 +75,8 @@ public class TableTests
         g.Do("click BuyInPopUp/Done/Button.Press");
     }
 
-    // Job 1: the Info push lays out the table; the connection is reused on coming back; 5 seats; already seated.
+    // Job 1: the Info push lays out the table; the connection is reused on coming back (the old table's
+    // handlers gone); 5 seats; already seated.
     [Fact]
     public void EnterTable()
     {
@@ -99,6 +100,8 @@ public class TableTests
             See(g, "MessagePopUp", Select);
             lock (g.Log) Assert.Single(g.Log, l => l.Contains("Sending Connection Request"));
             Assert.Equal(2, Count(g.ServerLog(), "\"a\":\"join\",\"room\":\"HoldemTable1\""));
+            // The table left behind no longer answers the Info push: one layout each time.
+            lock (g.Log) Assert.Equal(2, g.Log.Count(l => l.Contains("==>Info Assigned SuccessFully")));
         }
         using (var g = Table("HoldemTable2"))
         {
@@ -118,7 +121,8 @@ public class TableTests
     }
 
     // Jobs 1 and 9 as a spectator: joining mid-hand replays cards, board, pot and bets; the hand ends (winner, refund);
-    // GameRestarted clears the table and offers a seat; GameAndPlayersInfo seats carol.
+    // GameRestarted clears the table and offers a seat; GameAndPlayersInfo seats carol. The winner's cards not in
+    // the winning hand are dimmed.
     [Fact]
     public void JoinMidHandAndWatchItEnd()
     {
@@ -144,6 +148,14 @@ public class TableTests
             Has(g, Select);
             In(g, "Seat3", "button \"Sit\" -> click Seat3/SeatInfo.OnSeatMeButtonClick");
         }
+        // bob wins with his second card only: it stays highlighted at full colour, the first is dimmed.
+        using (var g = new Game("TexasHoldEm", "HoldemTable5", new[] { "table.json", "table-showdown.json" }))
+        {
+            See(g, "Seat5", "BetStatusText: \"Winner\"");
+            var cards = GameObject.Find("Seat5").GetComponent<SeatInfo>().PlayerCard;
+            Assert.Equal(0.5f, cards[0].GetComponent<UnityEngine.UI.Image>().color.a);
+            Assert.Equal(1f, cards[1].GetComponent<UnityEngine.UI.Image>().color.a);
+        }
     }
 
     // Job 2: watching only, a Sit click asks for nothing.
@@ -162,8 +174,9 @@ public class TableTests
         }
     }
 
-    // Job 3: Sit -> balance -> buy-in popup and reservation countdown; cancel and time-out free the seat; Done joins;
-    // a low balance shows BuyChipPopUp instead.
+    // Job 3: Sit -> balance -> buy-in popup and reservation countdown (the amount follows the slider); cancel and
+    // time-out free the seat; Done joins; another's seat cancelled leaves the popup; low funds ask again; a low
+    // balance shows BuyChipPopUp instead.
     [Fact]
     public void TakeSeat()
     {
@@ -182,6 +195,10 @@ public class TableTests
             In(g, "Seat3", "PlayerName: \"player1\"");
             g.Do("set BuyInPopUpScript.BuyInScrollBar 0.5");
             In(g, "BuyInPopUp", "BuyInAmount: input \"550\"");
+            // A slow drag (steps under a chip each) follows the slider.
+            foreach (var step in new[] { "0.501", "0.502", "0.503" })
+                g.Do("set BuyInPopUpScript.BuyInScrollBar " + step);
+            In(g, "BuyInPopUp", "BuyInAmount: input \"552\"");
             g.Do("set BuyInPopUpScript.BuyInAmount_InputField 5000");
             In(g, "BuyInPopUp", "BuyInAmount: input \"1000\"");
             g.Do("click BuyInPopUpScript.OnMinButtonClick");
@@ -213,6 +230,21 @@ public class TableTests
             g.Until(() => false, 40);
             Assert.Equal(2, Count(g.ServerLog(), "<- player1 {\"a\":\"ext\",\"cmd\":\"SeatCancellation\""));
         }
+        // Another seat cancelled leaves the player's buy-in popup open; listed as low on funds once joined, the
+        // player is asked for a buy-in again.
+        using (var g = new Game("TexasHoldEm", "table.json", "table-lowfund.json"))
+        {
+            See(g, "MessagePopUp", Select);
+            g.Do(Sit);
+            See(g, "BuyInPopUp", "Timer");
+            Assert.True(g.Until(() => Part(g, "Seat5").Contains("button \"Sit\""), 60));
+            g.Do("wait 1");
+            In(g, "BuyInPopUp", "Timer");
+            g.Do("click BuyInPopUp/Done/Button.Press");
+            Assert.True(g.Until(() => Count(g.ServerLog(), "<- player1 {\"a\":\"ext\",\"cmd\":\"GetBalance\"") == 2, 60));
+            Assert.False(JoinInResponse.instance.JoinInStatus);
+            See(g, "BuyInPopUp", "Timer");
+        }
         using (var g = new Game("TexasHoldEm", "table.json", "table-lowbalance.json"))
         {
             See(g, "MessagePopUp", Select);
@@ -225,7 +257,8 @@ public class TableTests
     }
 
     // Job 4: the turn's buttons, labels, timer and bar; each action sends BetPlaced with its type and amount
-    // (no limit at once; pot limit through the bet and raise popups).
+    // (no limit at once; pot limit through the bet and raise popups, whose pot buttons and slider keep to the
+    // limits); the commission figure is the server's.
     [Fact]
     public void YourTurn()
     {
@@ -283,12 +316,33 @@ public class TableTests
             Act(g, "Raise");
             See(g, "RaisePopUp", "MinAmount: \"80\"");
             Gone(g, "BettingOptionsPopUp");
+            g.Do("click RaisePopUpHandler.OnClickHalfPotBtn");
+            In(g, "RaisePopUp", "Amount: input \"80\"");
             g.Do("set RaisePopUpHandler.RaiseScrollBar 1");
             In(g, "RaisePopUp", "Amount: input \"480\"");
+            foreach (var step in new[] { "0.5", "0.501", "0.502", "0.503" })
+                g.Do("set RaisePopUpHandler.RaiseScrollBar " + step);
+            In(g, "RaisePopUp", "Amount: input \"281\"");
             g.Do("set RaisePopUpHandler.RaiseScrollBar 0.5");
             In(g, "RaisePopUp", "Amount: input \"280\"");
             g.Do("click RaisePopUp/Ok/Button.Press");
             Bet(g, 3, "Bet", 280);
+        }
+        // A pot above what the player may bet: the pot button offers the most the player may bet.
+        using (var g = new Game("TexasHoldEm", "HoldemTable2", new[] { "table.json", "table-bigpot.json" }))
+        {
+            SitDown(g);
+            MyTurn(g, 1);
+            Act(g, "Call");
+            MyTurn(g, 2);
+            Act(g, "Bet");
+            See(g, "BetPopUp", "MaxAmount: \"40\"");
+            In(g, "BetPopUp", "Pot: button \"60\"");
+            g.Do("click BetPopUpHandler.OnClickFullPotBtn");
+            In(g, "BetPopUp", "Amount: input \"40\"");
+            g.Do("click BetPopUp/Ok/Button.Press");
+            Bet(g, 2, "Bet", 40);
+            In(g, "CommisionPot", "PotCommisionAmount: \"45\"");
         }
     }
 
