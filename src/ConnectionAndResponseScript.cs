@@ -1452,8 +1452,8 @@ public class ConnectionAndResponseScript : MonoBehaviour
 				{
 					// Here the blinds arrive as UTF strings, not doubles as in Blind. A parse
 					// failure is logged and no blind event is raised.
-					BlindResponses.instance.SmallBlind = double.Parse(data.GetUtfString("smallblind"));
-					BlindResponses.instance.BigBlind = double.Parse(data.GetUtfString("bigblind"));
+					BlindResponses.instance.SmallBlind = double.Parse(data.GetUtfString("smallblind"), System.Globalization.CultureInfo.InvariantCulture);
+					BlindResponses.instance.BigBlind = double.Parse(data.GetUtfString("bigblind"), System.Globalization.CultureInfo.InvariantCulture);
 					OnBlindResponseAssigned();
 
 

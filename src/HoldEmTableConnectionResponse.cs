@@ -167,6 +167,9 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         WWW FooterValueRequest = new WWW(ServiceURL.GetFooterValue, form);
         yield return FooterValueRequest;
         JSONNode FooterValueResponse = JSON.Parse(FooterValueRequest.text);
+        FooterValueRequest.Dispose();
+        if (FooterValueResponse == null)
+            yield break;
         int status = FooterValueResponse["status"].AsInt;
         if (status == 0)
         {

@@ -244,6 +244,8 @@ public class TableTests
             Assert.True(g.Until(() => Count(g.ServerLog(), "<- player1 {\"a\":\"ext\",\"cmd\":\"GetBalance\"") == 2, 60));
             Assert.False(JoinInResponse.instance.JoinInStatus);
             See(g, "BuyInPopUp", "Timer");
+            g.Do("wait 1");
+            In(g, "BuyInPopUp", "Timer");
         }
         using (var g = new Game("TexasHoldEm", "table.json", "table-lowbalance.json"))
         {
