@@ -256,6 +256,7 @@ namespace StandIn
                 while (true)
                 {
                     TcpClient c = tcp.AcceptTcpClient();
+                    c.NoDelay = true;
                     Conn conn = new Conn { Client = c, Writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" } };
                     lock (gate)
                         conns.Add(conn);

@@ -60,7 +60,8 @@ namespace Sfs2X
             if (connected)
                 return;
             CurrentIp = host;
-            TcpClient c = new TcpClient();
+            // Each request goes out at once (no coalescing of small writes), as the game's requests are lines.
+            TcpClient c = new TcpClient { NoDelay = true };
             try
             {
                 c.Connect(host, port);
