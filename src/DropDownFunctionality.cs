@@ -19,7 +19,7 @@ public class DropDownFunctionality : MonoBehaviour, IPointerDownHandler {
 	
 	}
 
-	public void OnPointerDown(PointerEventData eve)
+	public void OnPointerDown(PointerEventData eventData)
 	{
 		if (PersonalProfileScroll.value <= .5f)
 		{

@@ -30,8 +30,8 @@ public class GameStats : MonoBehaviour
             // The last three children of listContainer are kept and only the entries before them
             // are removed. Destroy takes effect at the end of the frame, so the indexes stay
             // stable while looping.
-            int childCount = listContainer.childCount - 3;
-            for (int i = 0; i < childCount; i++)
+            int oldEntryCount = listContainer.childCount - 3;
+            for (int i = 0; i < oldEntryCount; i++)
             {
                 Debug.Log(listContainer.GetChild(i).gameObject.name);
                 Destroy(listContainer.GetChild(i).gameObject);

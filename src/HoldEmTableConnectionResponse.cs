@@ -69,7 +69,7 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
     public static event OnRegisterUnregisterTournamentResponse OnRegisterUnregisterTournamentResponseAssign;
     #endregion
 
-    private Dictionary<string, int> PortTypeValue = new Dictionary<string, int>();
+    private Dictionary<string, int> PotTypeIds = new Dictionary<string, int>();
 
     [Header("Tournament Parameters")]
     public Dropdown SelectPotType;
@@ -91,12 +91,10 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         instance = this;
         // Stays visible until a table, tournament or sit-and-go reply hides it.
         Loader.SetActive(true);
-        SFSObject newObj = new SFSObject();
         // Passing null makes both setup methods reset their dropdowns to the placeholder option
         // only, until server data arrives.
-        newObj = null;
-        AssignPotTypeValue(newObj);
-        AssignBlindTypeValue(newObj);
+        AssignPotTypeValue(null);
+        AssignBlindTypeValue(null);
     }
 
     void Start()
@@ -594,14 +592,14 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         {
             // The old mapping is cleared only when a non-empty list arrives. A null or empty reply
             // leaves the previous entries in place.
-            PortTypeValue.Clear();
+            PotTypeIds.Clear();
             for (int i = 0; i < value.GetUtfStringArray("potTypeList").Length; i++)
             {
                 SelectPotType.options.Add(new Dropdown.OptionData() { text = value.GetUtfStringArray("potTypeList")[i] });
                 // Keyed by display text, because OnClickPotypeselection looks the id up from the
                 // caption. Duplicate names make Dictionary.Add throw. potTypeIdList must be at
                 // least as long as potTypeList.
-                PortTypeValue.Add(value.GetUtfStringArray("potTypeList")[i], value.GetIntArray("potTypeIdList")[i]);
+                PotTypeIds.Add(value.GetUtfStringArray("potTypeList")[i], value.GetIntArray("potTypeIdList")[i]);
             }
         }
     }
@@ -745,14 +743,14 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
         smartFox.Send(new ExtensionRequest(GET_ALL_TOURNAMENT, obj, smartFox.LastJoinedRoom));
     }
 
-    public void SendAllDropDownDataRequest(int portId)
+    public void SendAllDropDownDataRequest(int potTypeId)
     {
         LandingScreenScript.instance.CheckInternetConnection();
         RegisterListeners();
         Loader.SetActive(true);
         ISFSObject obj = new SFSObject();
         obj.PutUtfString("moneyType", LandingScreenScript.GameMoneytype);
-        obj.PutInt("potTypeId", portId);
+        obj.PutInt("potTypeId", potTypeId);
         smartFox.Send(new ExtensionRequest(GET_ALL_DROPDOWN_DATA_SIT_AND_GO, obj, smartFox.LastJoinedRoom));
     }
 
@@ -864,9 +862,9 @@ public class HoldEmTableConnectionResponse : MonoBehaviour
     {
         if (SelectPotType.captionText.text != "Select Pot Type")
         {
-            // The caption text is the dictionary key. A caption missing from PortTypeValue throws
+            // The caption text is the dictionary key. A caption missing from PotTypeIds throws
             // KeyNotFoundException.
-            SendAllDropDownDataRequest(PortTypeValue[SelectPotType.captionText.text]);
+            SendAllDropDownDataRequest(PotTypeIds[SelectPotType.captionText.text]);
         }
         else
         {

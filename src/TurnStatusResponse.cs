@@ -233,18 +233,18 @@ public class TurnStatusResponse : MonoBehaviour
     {
         // Remaining seconds are BettingTimer minus the counter. For example, 30 - 23 = 7 shows
         // "00:07" and 30 - 5 = 25 shows "00:25".
-        float CounterVal = (float)(InfoResponses.instance.BettingTimer - CounterValue);
-        if(CounterVal< 10)
+        float remainingSeconds = (float)(InfoResponses.instance.BettingTimer - CounterValue);
+        if(remainingSeconds< 10)
         {
-            BettingOptionsManager.instance.BettingTimerText.text = "00:" + "0" + CounterVal.ToString();
-            BettingOptionsManager.instance.RaiseTimerText.text = "00:" + "0" + CounterVal.ToString();
-            BettingOptionsManager.instance.BetTimerText.text = "00:" + "0" + CounterVal.ToString();
+            BettingOptionsManager.instance.BettingTimerText.text = "00:" + "0" + remainingSeconds.ToString();
+            BettingOptionsManager.instance.RaiseTimerText.text = "00:" + "0" + remainingSeconds.ToString();
+            BettingOptionsManager.instance.BetTimerText.text = "00:" + "0" + remainingSeconds.ToString();
         }
         else
         {
-            BettingOptionsManager.instance.BettingTimerText.text = "00:" + CounterVal.ToString();
-            BettingOptionsManager.instance.RaiseTimerText.text = "00:" + CounterVal.ToString();
-            BettingOptionsManager.instance.BetTimerText.text = "00:" + CounterVal.ToString();
+            BettingOptionsManager.instance.BettingTimerText.text = "00:" + remainingSeconds.ToString();
+            BettingOptionsManager.instance.RaiseTimerText.text = "00:" + remainingSeconds.ToString();
+            BettingOptionsManager.instance.BetTimerText.text = "00:" + remainingSeconds.ToString();
         }
         
     }
