@@ -713,7 +713,7 @@ public class ConnectionAndResponseScript : MonoBehaviour
 						// On non-tournament tables, finding the logged-in user's name among the
 						// seated players shows AlreadyExistPopUp. Tournament tables hide the
 						// invite and get-chips buttons instead.
-						if (data.GetUtfString("gameTableType") != "tournament")
+						if (data.GetUtfString("gameTableType") != TableManager.TOURNAMENT)
 						{
 							for (int i = 0; i < InfoResponses.instance.PlayersName.Length; i++)
 							{

@@ -70,7 +70,7 @@ public class GameAndPlayersInfoResponses : MonoBehaviour
 
         // The branch keys on the table type already stored on TableManager, not on GameType from
         // this response. The comparison is case-sensitive.
-        if (TableManager.instance.GameTableType == "tournament")
+        if (TableManager.instance.GameTableType == TableManager.TOURNAMENT)
         {
             // The five arrays are passed as parallel lists, index for index. The last argument
             // names the calling response.

@@ -52,7 +52,7 @@ public class GetGameTableInfoResponse : MonoBehaviour {
         }
         for (int i = 0; i < TableName_Items.Length; i++)
         {
-            GameObject item = Instantiate(TableItemPrefab) as GameObject;
+            GameObject item = Instantiate(TableItemPrefab);
             item.transform.SetParent(ContentParent.transform, false);
             item.name = "HoldEmTable" + (i + 1);
             item.transform.GetChild(0).GetComponent<Text>().text = TableName_Items[i];

@@ -104,7 +104,7 @@ public class InfoResponses : MonoBehaviour
         if(TableManager.instance.GameTableType=="Private")
         {
         }
-        if (instance.GameTableType == "tournament")
+        if (instance.GameTableType == TableManager.TOURNAMENT)
         {
             TableManager.instance.OnEnterToTheGameAssignTotalSeat(instance.MaxPlyer);
         }
@@ -119,7 +119,7 @@ public class InfoResponses : MonoBehaviour
         Debug.Log("TableManager.instance.GameTableTypeTableManager.instance.GameTableTypeTableManager.instance.GameTableType: " +TableManager.instance.GameTableType);
         
 
-        if (TableManager.instance.GameTableType == "tournament")
+        if (TableManager.instance.GameTableType == TableManager.TOURNAMENT)
         {
             // FoldedPlayers must be non-null. An empty array skips the call.
             if (instance.FoldedPlayers.Length != 0)

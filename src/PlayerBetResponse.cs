@@ -99,25 +99,25 @@ public class PlayerBetResponse : MonoBehaviour
 
                 //static text string on middle of the table
 
-                string BetOption = string.Empty;
+                string actionVerb = string.Empty;
 
                 if (BetOptions == "Raise")
                 {
-                    BetOption = "raised";
+                    actionVerb = "raised";
                 }
                 else if (BetOptions == "Bet")
                 {
-                    BetOption = "bet";
+                    actionVerb = "bet";
                 }
                 else
                 {
                     // Any option other than "Raise" or "Bet", including unknown values, is logged
                     // as "called".
-                    BetOption = "called";
+                    actionVerb = "called";
                 }
 
                 // F0 prints a whole number, e.g. a bet of 12.7 is logged as "raised 13".
-                TableManager.instance.AddStats(PlacedByName + " " + BetOption + " " + debitAmount.ToString("F0"));
+                TableManager.instance.AddStats(PlacedByName + " " + actionVerb + " " + debitAmount.ToString("F0"));
 
             }
             else

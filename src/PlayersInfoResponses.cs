@@ -61,7 +61,7 @@ public class PlayersInfoResponses : MonoBehaviour
         Debug.Log("IN PlayersInfoRespomse OnValuesAssigned");
         // Tournament and cash tables seat players differently. Only cash tables refresh the Seat
         // Me buttons.
-        if (TableManager.instance.GameTableType == "tournament")
+        if (TableManager.instance.GameTableType == TableManager.TOURNAMENT)
         {
             Debug.Log("My Seat number : " + TableManager.instance.MySeatNumber);
             TableManager.instance.AssignTournamentSeatInfo(instance.PlayersAmount, instance.PlayersName,
@@ -83,7 +83,7 @@ public class PlayersInfoResponses : MonoBehaviour
         // seats using those numbers.
         TableManager.instance.AssignSeatNumber();
 
-        if(TableManager.instance.GameTableType == "tournament")
+        if(TableManager.instance.GameTableType == TableManager.TOURNAMENT)
         {
             TableManager.instance.PlayDirectSeatShuffle();
 

@@ -293,7 +293,7 @@ public class PrivateTableConnectionResponse : MonoBehaviour
                 {
                     GetBuyInResponse.instance.dbResult = dataObject.GetBool("dbResult");
                     GetBuyInResponse.instance.buyIn = new string[1];
-                    GetBuyInResponse.instance.buyIn[0] = dataObject.GetUtfString("minBuyIn") + "/" + dataObject.GetUtfString("maxBuyIn"); ;
+                    GetBuyInResponse.instance.buyIn[0] = dataObject.GetUtfString("minBuyIn") + "/" + dataObject.GetUtfString("maxBuyIn");
                     OnGetBuyInResponseAssigned(); // event call                     
                 }
                 catch (Exception ex)
@@ -611,16 +611,16 @@ public class PrivateTableConnectionResponse : MonoBehaviour
         ISFSObject dataObject = new SFSObject();
 
         dataObject.PutInt("userId", int.Parse(UserData.user_id));
-        string m_Type = "Virtual Money";
+        string moneyType = "Virtual Money";
         if (LandingScreenScript.GameMoneytype == "Virtual Money")
         {
-            m_Type = "virtual_money";
+            moneyType = "virtual_money";
         }
         else
         {
-            m_Type = "real_money";
+            moneyType = "real_money";
         }
-        dataObject.PutUtfString("moneyType", m_Type);
+        dataObject.PutUtfString("moneyType", moneyType);
         dataObject.PutUtfString("hrkuch", "hrkuch");
 
         Debug.Log("Request for GetPrivateTableId " + dataObject.GetDump());
@@ -628,30 +628,30 @@ public class PrivateTableConnectionResponse : MonoBehaviour
         smartFox.Send(new ExtensionRequest(GET_PRIVATE_TBALE_ID, dataObject, smartFox.LastJoinedRoom));
     }
 
-    int stackid;
+    int selectedStakeId;
     ISFSObject FillDropDownData;
 
-    public void SendGetBuyInRequest(int stakeId)
+    public void SendGetBuyInRequest(int stakeIndex)
     {
-        stackid = FillDropDownData.GetIntArray("stakeIdList")[stakeId];
+        selectedStakeId = FillDropDownData.GetIntArray("stakeIdList")[stakeIndex];
 
         GetBuyInResponse.instance.buyIn = new string[1];
-        Debug.Log("stakeId : " + stakeId);
-        if (stakeId > FillDropDownData.GetUtfStringArray("minBuyInList").Length - 1)
+        Debug.Log("stakeId : " + stakeIndex);
+        if (stakeIndex > FillDropDownData.GetUtfStringArray("minBuyInList").Length - 1)
         {
-            stakeId = FillDropDownData.GetUtfStringArray("minBuyInList").Length - 1;
+            stakeIndex = FillDropDownData.GetUtfStringArray("minBuyInList").Length - 1;
         }
-        string val_m = FillDropDownData.GetUtfStringArray("minBuyInList")[stakeId];
-        GetBuyInResponse.instance.buyIn[0] = val_m + "/" + FillDropDownData.GetUtfStringArray("maxBuyInList")[stakeId]; ;
+        string minBuyInText = FillDropDownData.GetUtfStringArray("minBuyInList")[stakeIndex];
+        GetBuyInResponse.instance.buyIn[0] = minBuyInText + "/" + FillDropDownData.GetUtfStringArray("maxBuyInList")[stakeIndex];
         OnGetBuyInResponseAssigned(); // event call  
-        val_m = val_m.ToLower();
-        if (val_m.Contains("k"))
+        minBuyInText = minBuyInText.ToLower();
+        if (minBuyInText.Contains("k"))
         {
-            selectedMinBuyIn = (int)(float.Parse(val_m.Replace("k", string.Empty), System.Globalization.CultureInfo.InvariantCulture) * 1000);
+            selectedMinBuyIn = (int)(float.Parse(minBuyInText.Replace("k", string.Empty), System.Globalization.CultureInfo.InvariantCulture) * 1000);
         }
         else
         {
-            selectedMinBuyIn = int.Parse(val_m);
+            selectedMinBuyIn = int.Parse(minBuyInText);
         }
         Debug.Log("Buy in : " + selectedMinBuyIn);
     }
@@ -676,7 +676,7 @@ public class PrivateTableConnectionResponse : MonoBehaviour
 
             dataObject.PutInt("maxPlayerId", CreatePrivateTableController.instance.maxPlayers);
             dataObject.PutDouble("amount", FillDropDownPrivateTableResponse.instance.tableCharge);
-            dataObject.PutInt("stakeId", stackid);
+            dataObject.PutInt("stakeId", selectedStakeId);
             dataObject.PutUtfString("moneyType", LandingScreenScript.GameMoneytype);
             dataObject.PutInt("userId", CreatePrivateTableController.instance.userId);
             Debug.Log("Request for CreatePrivateTable " + dataObject.GetDump());

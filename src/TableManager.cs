@@ -921,21 +921,21 @@ public class TableManager : MonoBehaviour
 
     /// <summary>
     /// Hands out cards in seat-list order, one entry per eligible seat. Eligible means not folded,
-    /// IsPlayerType set and the seat occupied. Jvalue resumes the search after the last seat
+    /// IsPlayerType set and the seat occupied. nextSeatIndex resumes the search after the last seat
     /// served. Example: if only seats 0 and 2 qualify, Cards[0] goes to seat 0 and Cards[1] to seat
     /// 2. Entries beyond the number of eligible seats are never assigned.
     /// </summary>
     IEnumerator DistributePlayerCardsAnimation(string[] Cards)
     {
-        int Jvalue = 0;
+        int nextSeatIndex = 0;
         for (int i = 0; i < Cards.Length; i++)
         {
-            for (int j = Jvalue; j < CurrentSeatList.Length; j++)
+            for (int j = nextSeatIndex; j < CurrentSeatList.Length; j++)
             {
                 if (!CurrentSeatList[j].GetComponent<SeatInfo>().IsFolded && CurrentSeatList[j].GetComponent<SeatInfo>().IsPlayerType && CurrentSeatList[j].GetComponent<SeatInfo>().PlayerName != string.Empty)
                 {
                     CurrentSeatList[j].GetComponent<SeatInfo>().AssignPlayerCard(Cards[i]);
-                    Jvalue = j + 1;
+                    nextSeatIndex = j + 1;
                     break;
                 }
                 // Yields one frame for each seat skipped. The 0.1 s wait below spaces out cards
@@ -953,15 +953,15 @@ public class TableManager : MonoBehaviour
     /// </summary>
     public void UpdatePlayerCardsBeforeWinning(string[] Cards)
     {
-        int Jvalue = 0;
+        int nextSeatIndex = 0;
         for (int i = 0; i < Cards.Length; i++)
         {
-            for (int j = Jvalue; j < CurrentSeatList.Length; j++)
+            for (int j = nextSeatIndex; j < CurrentSeatList.Length; j++)
             {
                 if (!CurrentSeatList[j].GetComponent<SeatInfo>().IsFolded && CurrentSeatList[j].GetComponent<SeatInfo>().IsPlayerType && CurrentSeatList[j].GetComponent<SeatInfo>().PlayerName != string.Empty)
                 {
                     CurrentSeatList[j].GetComponent<SeatInfo>().UpdatePlayerCard(Cards[i]);
-                    Jvalue = j + 1;
+                    nextSeatIndex = j + 1;
                     break;
                 }
             }
@@ -1364,9 +1364,7 @@ public class TableManager : MonoBehaviour
 
     public IEnumerator WinningCoinAnimation(string[] WinnerName)
     {
-        float Wait_Time = 0;
-        Wait_Time = 0.9f;
-        yield return new WaitForSeconds(Wait_Time);
+        yield return new WaitForSeconds(0.9f);
         // After a 0.9 s delay, a copy of WinningCoin is sent from the pot to each winner's coin
         // start point. The pot is hidden as soon as the first winner is found.
         for (int j = 0; j < WinnerName.Length; j++)
@@ -1400,9 +1398,7 @@ public class TableManager : MonoBehaviour
     /// </summary>
     public IEnumerator RefundCoinAnimation(string[] RefundPlayerName)
     {
-        float Wait_Time = 0;
-        Wait_Time = 0.9f;
-        yield return new WaitForSeconds(Wait_Time);
+        yield return new WaitForSeconds(0.9f);
         for (int j = 0; j < RefundPlayerName.Length; j++)
         {
             for (int i = 0; i < CurrentSeatList.Length; i++)
@@ -1451,7 +1447,7 @@ public class TableManager : MonoBehaviour
         // Besides answering, this changes seat visuals. Other seats get a transparent background
         // unless marked "Fold", and seats with PlayerID -1 become transparent. The loop stops at
         // the local player's seat, so seats after it are left untouched.
-        bool YesORNo = false;
+        bool notSeated = false;
         for (int i = 0; i < CurrentSeatList.Length; i++)
         {
             if (CurrentSeatList[i].GetComponent<SeatInfo>().PlayerName == ConnectionAndResponseScript.instance.PlayerId)
@@ -1460,12 +1456,12 @@ public class TableManager : MonoBehaviour
                 {
                     CurrentSeatList[i].GetComponent<SeatInfo>().SetTransparentSeat();
                 }
-                YesORNo = false;
+                notSeated = false;
                 break;
             }
             else
             {
-                YesORNo = true;
+                notSeated = true;
                 if (CurrentSeatList[i].GetComponent<SeatInfo>().SetPlayerName != "Fold")
                 {
                     CurrentSeatList[i].GetComponent<SeatInfo>().SetTransparentBG();
@@ -1480,7 +1476,7 @@ public class TableManager : MonoBehaviour
 
         // True here means the local player's name was not found in any seat. An empty seat list
         // gives false.
-        if (YesORNo)
+        if (notSeated)
         {
             return true;
         }
@@ -1738,8 +1734,8 @@ public class TableManager : MonoBehaviour
     {
         // When the local player is seated, empty seats show an invite button on private tables and
         // the seat-me icon elsewhere. When not seated, empty seats get an active seat-me button.
-        bool YesorNo = IsPlayerSitting();
-        if (YesorNo)
+        bool isSeated = IsPlayerSitting();
+        if (isSeated)
         {
             for (int i = 0; i < CurrentSeatList.Length; i++)
             {
@@ -1781,7 +1777,7 @@ public class TableManager : MonoBehaviour
                 }
             }
         }
-        else if (!YesorNo)
+        else if (!isSeated)
         {
             for (int i = 0; i < CurrentSeatList.Length; i++)
             {
@@ -1883,18 +1879,18 @@ public class TableManager : MonoBehaviour
     {
         // Ends true only if the local player's seat is found, or if there are no seats. Every
         // non-matching seat sets it back to false.
-        bool YesorNo = true;
+        bool isSeated = true;
         for (int i = 0; i < CurrentSeatList.Length; i++)
         {
             if (CurrentSeatList[i].GetComponent<SeatInfo>().PlayerName == ConnectionAndResponseScript.instance.PlayerId)
             {
-                YesorNo = true;
+                isSeated = true;
                 break;
             }
-            YesorNo = false;
+            isSeated = false;
         }
 
-        if (!YesorNo)
+        if (!isSeated)
             return;
 
         for (int i = 0; i < CurrentSeatList.Length; i++)
