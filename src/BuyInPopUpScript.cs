@@ -195,9 +195,9 @@ public class BuyInPopUpScript : MonoBehaviour
         try
         {
             HeaderText.text = InfoResponses.instance.GameName;
-            MaxAmount = (double)GetBalanceResponses.instance.MaxAmount;
-            MinAmount = (double)GetBalanceResponses.instance.MinAmount;
-            UserAmount = (double)GetBalanceResponses.instance.UserAmount;
+            MaxAmount = GetBalanceResponses.instance.MaxAmount;
+            MinAmount = GetBalanceResponses.instance.MinAmount;
+            UserAmount = GetBalanceResponses.instance.UserAmount;
             
             //==========================UI Values=============
             PlayMoneyChipsText.text = UserAmount.ToString();

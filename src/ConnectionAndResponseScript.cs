@@ -98,9 +98,9 @@ public class ConnectionAndResponseScript : MonoBehaviour
 	public GameObject redBG;
 	public Text LoaderText;
 	private GameObject AudioPlayer;
-	private bool send;
+	private bool logoutSent;
 	public bool LogoutClickFlag;
-	private bool RoomJoinErrorOfTrnament;
+	private bool RoomJoinFailed;
 	[Header("Events and Delegates Declarations")]
 	public static ConnectionAndResponseScript instance;
 	public bool CanBuyChip;
@@ -327,16 +327,16 @@ public class ConnectionAndResponseScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The send flag is never cleared, so only the first call on this instance does anything. It
+	/// The logoutSent flag is never cleared, so only the first call on this instance does anything. It
 	/// sends LogoutUser to the server extension. Two seconds later it always sends a plain SmartFox
 	/// logout, whether or not the LogoutUser reply has come back.
 	/// </summary>
 	public void SendLogoutRequest()
 	{
 
-		if (!send)
+		if (!logoutSent)
 		{
-			send = true;
+			logoutSent = true;
 			LogoutClickFlag=true;
 			ISFSObject dataObject = new SFSObject ();
 			smartFox.Send (new ExtensionRequest (LOGUT_USER, dataObject, smartFox.LastJoinedRoom));
@@ -347,7 +347,7 @@ public class ConnectionAndResponseScript : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Unlike SendLogoutRequest, this skips the send guard and the two-second fallback. It also
+	/// Unlike SendLogoutRequest, this skips the logoutSent guard and the two-second fallback. It also
 	/// clears LogoutClickFlag, so only the server's LogoutUser reply decides what happens next.
 	/// </summary>
 	public void LogOutTournamentUser()
@@ -567,9 +567,9 @@ public class ConnectionAndResponseScript : MonoBehaviour
 	{
 		Debug.Log("User  Has left the Zone " + smartFox.CurrentZone);
 		smartFox.RemoveAllEventListeners();
-		if (RoomJoinErrorOfTrnament)
+		if (RoomJoinFailed)
 		{
-			RoomJoinErrorOfTrnament = false;
+			RoomJoinFailed = false;
 			Invoke("ExitOnRoomError", 3.0f);
 		}
 		else
@@ -632,7 +632,7 @@ public class ConnectionAndResponseScript : MonoBehaviour
 		LoaderText.text = "Room does not exist";
 		// Makes OnLogOut wait three seconds before changing scene, so the "Room does not exist"
 		// loader text stays readable.
-		RoomJoinErrorOfTrnament = true;
+		RoomJoinFailed = true;
 		SendForceFullyLogoutRequest();
 		Debug.Log("Room Joined Error :" + e.Params["error"]);
 		Debug.Log("Room Joined Error :" + e.Params["reason"]);
@@ -1397,10 +1397,7 @@ public class ConnectionAndResponseScript : MonoBehaviour
 			case LOGUT_USER:
 				try
 				{
-					bool status = data.GetBool("status");
-
-
-					if (status)
+					if (data.GetBool("status"))
 					{
 						SendLeaveRoomRequest();
 					}
@@ -1540,10 +1537,10 @@ public class ConnectionAndResponseScript : MonoBehaviour
 	}
 
 
-	void  ShowRequestNotification(int ReuqestNumber)
+	void  ShowRequestNotification(int requestCount)
 	{
 		PendingFriendRequestNoti.SetActive (true);
-		RequestNumbers.text =ReuqestNumber.ToString();
+		RequestNumbers.text =requestCount.ToString();
     }
 
 	private void ShowInviteFriendProfile(SFSObject dataObject)
@@ -1574,7 +1571,7 @@ public class ConnectionAndResponseScript : MonoBehaviour
 
 
 
-	private void DownloadProfilePic(string[] name)
+	private void DownloadProfilePic(string[] playersAvatars)
 	{
 		try
 		{
@@ -1589,23 +1586,23 @@ public class ConnectionAndResponseScript : MonoBehaviour
         }
 	}
 
-	IEnumerator downloadProfilePicImg(string url, int i, string Name)
+	IEnumerator downloadProfilePicImg(string url, int avatarIndex, string avatarName)
 	{
 		WWW www = new WWW(url);
 		yield return www;
 
-		img(www, i, Name);
+		AssignDownloadedAvatar(www, avatarIndex, avatarName);
 	}
 
-	void img(WWW www, int i, string Name)
+	void AssignDownloadedAvatar(WWW www, int avatarIndex, string avatarName)
 	{
 		try
 		{
 			Texture2D newImage = new Texture2D(1, 1);
 			www.LoadImageIntoTexture(newImage);
 
-			AvtarManager.instance. PlayerAvtar[i] = Sprite.Create(newImage, new Rect(0, 0, newImage.width, newImage.height), new Vector2(0.5f, 0.5f));
-			AvtarManager.instance.PlayerAvtar[i].name = Name;
+			AvtarManager.instance. PlayerAvtar[avatarIndex] = Sprite.Create(newImage, new Rect(0, 0, newImage.width, newImage.height), new Vector2(0.5f, 0.5f));
+			AvtarManager.instance.PlayerAvtar[avatarIndex].name = avatarName;
 
 
             TableManager.instance.AssignSprite();
@@ -1735,15 +1732,15 @@ public class ConnectionAndResponseScript : MonoBehaviour
 		// Chat shows only when PlayerId appears in PlayersName with PlayerType true at the same
 		// index. PlayerType must be at least as long as PlayersName.
 		if ((GameAndPlayersInfoResponses.instance.PlayersName)!=null) {
-			bool ab = false;
+			bool isSeatedPlayer = false;
 			for (int i = 0; i < GameAndPlayersInfoResponses.instance.PlayersName.Length; i++) {
 				if (GameAndPlayersInfoResponses.instance.PlayersName [i] == PlayerId && GameAndPlayersInfoResponses.instance.PlayerType [i]) {
-					ab = true;
+					isSeatedPlayer = true;
 					break;
 				}
 			}
-			if (ab) {
-				chatButtons.SetActive (ab);
+			if (isSeatedPlayer) {
+				chatButtons.SetActive (isSeatedPlayer);
 			}
 		}
 	}

@@ -122,9 +122,9 @@ public class FooterController : MonoBehaviour
         string hostName;
         hostName = Dns.GetHostName();
         host = Dns.GetHostEntry(hostName);
-        IPAddress[] t = host.AddressList;
+        IPAddress[] addresses = host.AddressList;
         // An empty AddressList makes the index -1 and throws.
-        return t[t.Length-1].ToString();
+        return addresses[addresses.Length-1].ToString();
     }
 
     /// <summary>

@@ -57,7 +57,7 @@ public class GetAllMyPrivateTableResponse : MonoBehaviour {
         }
         for (int i = 0; i < tableNameList.Length; i++)
         {
-            GameObject item = Instantiate(PrivateTableManagerScript.instance.PrivateTableItemPrefab) as GameObject;
+            GameObject item = Instantiate(PrivateTableManagerScript.instance.PrivateTableItemPrefab);
             item.transform.SetParent(PrivateTableManagerScript.instance.ContentParent.transform, false);
             // Row names are 1-based: TableItem1, TableItem2 and so on.
             item.name = "TableItem" + (i + 1);

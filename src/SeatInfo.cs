@@ -289,14 +289,14 @@ public class SeatInfo : MonoBehaviour {
 	/// <summary>
 	/// Assigns the player card.
 	/// </summary>
-	/// <param name="MyCards">My cards.</param>
-	public void AssignPlayerCard(string MyCards)
+	/// <param name="seatCards">This seat's card numbers.</param>
+	public void AssignPlayerCard(string seatCards)
 	{
 		try
 		{
 			// "12,,30" splits into three entries, and the empty one is skipped when dealing and
 			// when showing.
-			this.PlayerCardsNo = MyCards.Split (',');
+			this.PlayerCardsNo = seatCards.Split (',');
 			// The coroutine is started by name, so renaming AssignPlayerCardAnimation silently
 			// stops the deal animation.
 			StartCoroutine ("AssignPlayerCardAnimation");
@@ -308,13 +308,13 @@ public class SeatInfo : MonoBehaviour {
 	}
 
 	//update player card like mock player card and question
-	public void UpdatePlayerCard(string MyCards)
+	public void UpdatePlayerCard(string seatCards)
 	{
 		try
 		{
 			// Stores card numbers without dealing or changing sprites. AssignPlayerCardsSprite
 			// reveals them later.
-			this.PlayerCardsNo = MyCards.Split (',');
+			this.PlayerCardsNo = seatCards.Split (',');
 		}
 		catch(Exception ex)
 		{
@@ -604,17 +604,17 @@ public class SeatInfo : MonoBehaviour {
     {
         // Cards match by exact string, so "07" and "7" differ. Matched cards are highlighted and
         // made opaque, and cards passed over without a match get half alpha.
-        var str = WinningCards.Split(',');
-        var Index = 0;
-        for (int i = 0; i < str.Length; i++)
+        var winningCardNumbers = WinningCards.Split(',');
+        var searchStart = 0;
+        for (int i = 0; i < winningCardNumbers.Length; i++)
         {
-            for (int j = Index; j < PlayerCardsNo.Length; j++)
+            for (int j = searchStart; j < PlayerCardsNo.Length; j++)
             {              
-                if (PlayerCardsNo[j] == str[i])
+                if (PlayerCardsNo[j] == winningCardNumbers[i])
                 {
                     PlayerCard[j].GetComponent<HighLightCard>().ShowHighLightCard();
                     PlayerCard[j].GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                    Index = j + 1;
+                    searchStart = j + 1;
                     break;
                 }
                 else
@@ -623,7 +623,7 @@ public class SeatInfo : MonoBehaviour {
                 }
             }            
         }
-        str = null;
+        winningCardNumbers = null;
     }
 
     public void StopCardHighLightOfSeat()
@@ -653,17 +653,17 @@ public class SeatInfo : MonoBehaviour {
     {
         Message.SetActive(true);
         
-        string str = message;
+        string shownText = message;
         // Text longer than 11 characters is cut, so "Hello everyone" becomes "Hello every...".
-        if (str.Length > 11)
+        if (shownText.Length > 11)
         {
-            str = message.Substring(0, 11) + "...";
+            shownText = message.Substring(0, 11) + "...";
         }
         else
         {
-            str = message; 
+            shownText = message; 
         }
-        MessageText.text = str;
+        MessageText.text = shownText;
         // The hide is scheduled by name, so renaming HideMessage leaves the message on screen. An
         // earlier message's hide is cancelled, so each message stays its full 3 seconds.
         CancelInvoke("HideMessage");
