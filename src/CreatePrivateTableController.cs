@@ -247,8 +247,8 @@ public class CreatePrivateTableController : MonoBehaviour
     /// </summary>
     void SetSliderValue(int listLength, int SelectedIndex)
     {
-        float value = (1 / (float)listLength);
-        BuyInSlider.value = value * (SelectedIndex);
+        float step = (1 / (float)listLength);
+        BuyInSlider.value = step * (SelectedIndex);
         Debug.Log("SelectedIndex : " + SelectedIndex + "listLength : " + listLength);
         if (SelectedIndex >= (listLength - 1))
         {
@@ -337,8 +337,8 @@ public class CreatePrivateTableController : MonoBehaviour
     int Selectedndex(int listLength)
     {
         int index = 0;
-        float value = (1 / (float)listLength);
-        index = (int)(BuyInSlider.value / value);
+        float step = (1 / (float)listLength);
+        index = (int)(BuyInSlider.value / step);
         if (index < (listLength - 1))
         {
             index = index;

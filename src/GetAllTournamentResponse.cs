@@ -45,20 +45,20 @@ public class GetAllTournamentResponse : MonoBehaviour {
 
     public void CreateTournamentItem()
     {
-        TournamentTableListManager list = TournamentTableListManager.instance;
+        TournamentTableListManager listManager = TournamentTableListManager.instance;
         // Old rows go first so a refreshed list does not duplicate them.
-        for (int i = 0; i < list.TournamentEntryList.Count; i++)
+        for (int i = 0; i < listManager.TournamentEntryList.Count; i++)
         {
-            Destroy(list.TournamentEntryList[i].gameObject);
+            Destroy(listManager.TournamentEntryList[i].gameObject);
         }
-        list.TournamentEntryList.Clear();
+        listManager.TournamentEntryList.Clear();
         for (int i = 0; i < TournamentId.Length; i++)
         {
-            GameObject item = Instantiate(list.TournamentItemPrefab) as GameObject;
-            item.transform.SetParent(list.ContentParent.transform, false);
+            GameObject item = Instantiate(listManager.TournamentItemPrefab);
+            item.transform.SetParent(listManager.ContentParent.transform, false);
             item.name = "TournamentItem" + (i + 1);
             item.GetComponent<TournamentItemController>().AssignValues(i);
-            list.TournamentEntryList.Add(item.GetComponent<TournamentItemController>());
+            listManager.TournamentEntryList.Add(item.GetComponent<TournamentItemController>());
         }
         // The success path of the reply leaves the loader to this list.
         HoldEmTableConnectionResponse.instance.Loader.SetActive(false);

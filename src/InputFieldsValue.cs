@@ -456,8 +456,8 @@ public class InputFieldsValue : MonoBehaviour
     {
         for(int i=0;i<NameOfField.Count;i++)
         {
-            string str = "<color=#F70000FF>*</color>";
-            NameOfField[i].text = NameOfField[i].text.Replace("*", str);
+            string redStar = "<color=#F70000FF>*</color>";
+            NameOfField[i].text = NameOfField[i].text.Replace("*", redStar);
         }
     }
 
@@ -532,8 +532,8 @@ public class InputFieldsValue : MonoBehaviour
         form.AddField("pkey", RecoveryQuestionstring);
 
         Debug.Log("Sending Request for RecoveryQuestion : " + ServiceURL.BaseURL + ServiceURL.MasterData);
-        WWW loginrequest = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
-        yield return loginrequest;
+        WWW request = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
+        yield return request;
         dataLoaded++;
         if (dataLoaded > MaxDataLoad)
         {
@@ -541,22 +541,22 @@ public class InputFieldsValue : MonoBehaviour
         }
         Debug.Log("dataLoaded : " + dataLoaded);
 
-        Debug.Log("Response of recoveryQuestion " + loginrequest.text);
-        if (!string.IsNullOrEmpty(loginrequest.text))
+        Debug.Log("Response of recoveryQuestion " + request.text);
+        if (!string.IsNullOrEmpty(request.text))
         {
 
-            var loginResponse = JSON.Parse(loginrequest.text);
-            Debug.Log("Response  of recoveryQuestion  : " + loginResponse);
-            var status = loginResponse["status"].AsInt;
+            var response = JSON.Parse(request.text);
+            Debug.Log("Response  of recoveryQuestion  : " + response);
+            var status = response["status"].AsInt;
             if (status == 0)
             {
-                var msg = loginResponse["msg"].Value;
+                var msg = response["msg"].Value;
                 Debug.Log("Getting error in recoveryQuestion::::  " + msg);
             }
             if (status == 1)
             {
 
-                GetData6 = loginResponse["master_options"].AsArray;
+                GetData6 = response["master_options"].AsArray;
                 foreach (var item in GetData6.Childs)
                 {
                     RecoveryQuestion_id.Add(item["id"].AsInt);
@@ -576,28 +576,28 @@ public class InputFieldsValue : MonoBehaviour
 
         Debug.Log("Sending  Request for Currency  : " + ServiceURL.BaseURL + ServiceURL.MasterData);
 
-        WWW loginrequest = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
-        yield return loginrequest;
+        WWW request = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
+        yield return request;
         dataLoaded++;
         if (dataLoaded > MaxDataLoad)
         {
             Loader.SetActive(false);
         }
         Debug.Log("dataLoaded : " + dataLoaded);
-        Debug.Log("Response of Currency " + loginrequest.text);
+        Debug.Log("Response of Currency " + request.text);
 
-        if (!string.IsNullOrEmpty(loginrequest.text))
+        if (!string.IsNullOrEmpty(request.text))
         {
-            var loginResponse = JSON.Parse(loginrequest.text);
-            var status = loginResponse["status"].AsInt;
+            var response = JSON.Parse(request.text);
+            var status = response["status"].AsInt;
             if (status == 0)
             {
-                var msg = loginResponse["msg"].Value;
+                var msg = response["msg"].Value;
                 Debug.Log("Getting error in Currency::::  " + msg);
             }
             if (status == 1)
             {
-                GetData5 = loginResponse["master_options"].AsArray;
+                GetData5 = response["master_options"].AsArray;
                 foreach (var item in GetData5.Childs)
                 {
                     currency_id.Add(item["id"].AsInt);
@@ -615,25 +615,25 @@ public class InputFieldsValue : MonoBehaviour
 
         Debug.Log("Sending Request for Language : " + ServiceURL.BaseURL + ServiceURL.MasterData);
 
-        WWW loginrequest = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
-        yield return loginrequest;
-        Debug.Log("Response of Language " + loginrequest.text);
+        WWW request = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
+        yield return request;
+        Debug.Log("Response of Language " + request.text);
         dataLoaded++;
         if (dataLoaded > MaxDataLoad)
         {
             Loader.SetActive(false);
         }
         Debug.Log("dataLoaded : " + dataLoaded);
-        var loginResponse = JSON.Parse(loginrequest.text);
+        var response = JSON.Parse(request.text);
 
-        if (!string.IsNullOrEmpty(loginrequest.text))
+        if (!string.IsNullOrEmpty(request.text))
         {
 
-            var status = loginResponse["status"].AsInt;
+            var status = response["status"].AsInt;
             if (status == 0)
             {
 
-                var msg = loginResponse["msg"].Value;
+                var msg = response["msg"].Value;
                 Debug.Log("Getting error in language::::  " + msg);
 
             }
@@ -641,7 +641,7 @@ public class InputFieldsValue : MonoBehaviour
             if (status == 1)
             {
 
-                GetData4 = loginResponse["master_options"].AsArray;
+                GetData4 = response["master_options"].AsArray;
 
                 foreach (var item in GetData4.Childs)
                 {
@@ -660,38 +660,38 @@ public class InputFieldsValue : MonoBehaviour
         form.AddField("pkey", GenderString);
 
         Debug.Log("Sending  Request for Gender : " + ServiceURL.BaseURL + ServiceURL.MasterData);
-        WWW loginRequest = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
-        yield return loginRequest;
+        WWW request = new WWW(ServiceURL.BaseURL + ServiceURL.MasterData, form);
+        yield return request;
 
-        Debug.Log("response for gender" + loginRequest.text);
+        Debug.Log("response for gender" + request.text);
         dataLoaded++;
         if (dataLoaded > MaxDataLoad)
         {
             Loader.SetActive(false);
         }
         Debug.Log("dataLoaded : " + dataLoaded);
-        if (!string.IsNullOrEmpty(loginRequest.text))
+        if (!string.IsNullOrEmpty(request.text))
         {
-            var loginResponse = JSON.Parse(loginRequest.text);
+            var response = JSON.Parse(request.text);
 
-            var status = loginResponse["status"].AsInt;
+            var status = response["status"].AsInt;
             if (status == 0)
             {
-                var msg = loginResponse["msg"].Value;
+                var msg = response["msg"].Value;
                 Debug.Log("Getting Error with Gender.." + msg);
             }
             if (status == 1)
             {
-                GetData3 = loginResponse["master_options"].AsArray;
+                GetData3 = response["master_options"].AsArray;
 
                 foreach (var item in GetData3.Childs)
                 {
                     Gender_id.Add(item["id"].AsInt);
                     Gender_string.Add(item["option_name"].Value);
                 }
-                foreach (var item1 in Gender_string)
+                foreach (var gender in Gender_string)
                 {
-                    Debug.Log("Values : " + item1);
+                    Debug.Log("Values : " + gender);
                 }
                 GenderFunc();
             }
@@ -720,30 +720,29 @@ public class InputFieldsValue : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user_id", UserData.user_id);
 
-        WWW loginrequest = new WWW(ServiceURL.PlayerDetails, form);
+        WWW request = new WWW(ServiceURL.PlayerDetails, form);
         Debug.Log("Sending Request for GetUserDetail : " + ServiceURL.PlayerDetails);
-        yield return loginrequest;
-        Debug.Log("Response of GetUserDetail : " + loginrequest.text);
-        var loginResponse = JSON.Parse(loginrequest.text);
+        yield return request;
+        Debug.Log("Response of GetUserDetail : " + request.text);
+        var response = JSON.Parse(request.text);
         dataLoaded++;
         if (dataLoaded > MaxDataLoad)
         {
             Loader.SetActive(false);
         }
         Debug.Log("dataLoaded : " + dataLoaded);
-        if (!string.IsNullOrEmpty(loginrequest.text))
+        if (!string.IsNullOrEmpty(request.text))
         {
 
-            var status = loginResponse["status"].AsInt;
+            var status = response["status"].AsInt;
             if (status == 0)
             {
-                var msg = loginResponse["msg"].Value;
                 Debug.Log("Getting error");
             }
             else if (status == 1)
             {
 
-                var data = loginResponse["udata"];
+                var data = response["udata"];
                 PlayerDetail = data;
                 Debug.Log("getting response" + data);
                 userName.text = data["user_name"].Value;
@@ -861,32 +860,32 @@ public class InputFieldsValue : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("location_id", 0);
-        form.AddField("location_type", "country");
+        form.AddField("location_type", CountryLocationType);
 
         Debug.Log("Sending Request for CountryStateCityURL : " + ServiceURL.BaseURL + CountryStateCityURL);
-        WWW loginrequest = new WWW(ServiceURL.BaseURL + CountryStateCityURL, form);
-        yield return loginrequest;
+        WWW request = new WWW(ServiceURL.BaseURL + CountryStateCityURL, form);
+        yield return request;
         dataLoaded++;
         if (dataLoaded > MaxDataLoad)
         {
             Loader.SetActive(false);
         }
         Debug.Log("dataLoaded : " + dataLoaded);
-        Debug.Log("Response of getting Country Data : " + loginrequest.text);
+        Debug.Log("Response of getting Country Data : " + request.text);
 
-        if (!string.IsNullOrEmpty(loginrequest.text))
+        if (!string.IsNullOrEmpty(request.text))
         {
-            var loginResponse = JSON.Parse(loginrequest.text);
-            var status = loginResponse["status"].AsInt;
+            var response = JSON.Parse(request.text);
+            var status = response["status"].AsInt;
             if (status == 0)
 
             {
-                var msg = loginResponse["msg"].Value;
+                var msg = response["msg"].Value;
                 Debug.Log("Getting Error regarding countryListGet :  " + msg);
             }
             else if (status == 1)
             {
-                GetData = loginResponse["location"].AsArray;
+                GetData = response["location"].AsArray;
                 foreach (var item in GetData.Childs)
                 {
                     Country_id.Add(item["country_id"].AsInt);
@@ -1073,24 +1072,24 @@ public class InputFieldsValue : MonoBehaviour
         form.AddField("contact_no", MobileNo.text);
         form.AddField("recovery_answer", RecoveryAnswer.text);
 
-        WWW loginRequest = new WWW(ServiceURL.BaseURL + UpdateProfileURL, form);
+        WWW request = new WWW(ServiceURL.BaseURL + UpdateProfileURL, form);
 
-        yield return loginRequest;
-        var loginResponse = JSON.Parse(loginRequest.text);
-        Debug.Log("response of save : " + loginRequest.text);
-        if (loginResponse == null) yield break;
+        yield return request;
+        var response = JSON.Parse(request.text);
+        Debug.Log("response of save : " + request.text);
+        if (response == null) yield break;
 
         // Status 0 only logs the message. Only status 1 shows it to the player as a toast.
-        var status = loginResponse["status"].AsInt;
+        var status = response["status"].AsInt;
         if (status == 0)
         {
-            var msg = loginResponse["msg"].Value;
+            var msg = response["msg"].Value;
             Debug.Log("Check this error .. " + msg);
         }
         else if (status == 1)
         {
 
-            var msg = loginResponse["msg"].Value;
+            var msg = response["msg"].Value;
             MessageManager.instance.ShowToastMessage(msg);
             Debug.Log(" Check for response : " + msg);
         }
@@ -1136,24 +1135,24 @@ public class InputFieldsValue : MonoBehaviour
         Debug.Log("location_type : city");
 
         Debug.Log("Sending Request for city : " + ServiceURL.BaseURL + CountryStateCityURL);
-        WWW loginrequest = new WWW(ServiceURL.BaseURL + CountryStateCityURL, form);
-        yield return loginrequest;
+        WWW request = new WWW(ServiceURL.BaseURL + CountryStateCityURL, form);
+        yield return request;
 
-        Debug.Log("Checking for response" + loginrequest.text);
-        var loginResponse = JSON.Parse(loginrequest.text);
-        if (loginResponse == null) yield break;
+        Debug.Log("Checking for response" + request.text);
+        var response = JSON.Parse(request.text);
+        if (response == null) yield break;
 
-        var status = loginResponse["status"].AsInt;
+        var status = response["status"].AsInt;
         if (status == 0)
         {
-            var msg = loginResponse["msg"].Value;
+            var msg = response["msg"].Value;
             Debug.Log("Check for error msg" + msg);
 
         }
         else if (status == 1)
         {
             CityFlag = true;
-            GetData2 = loginResponse["location"].AsArray;
+            GetData2 = response["location"].AsArray;
             foreach (var item in GetData2.Childs)
             {
                 City_id.Add(item["city_id"].AsInt);
@@ -1178,18 +1177,18 @@ public class InputFieldsValue : MonoBehaviour
         form.AddField("location_type", "state");
 
         Debug.Log("SendingForCity" + ServiceURL.BaseURL + CountryStateCityURL);
-        WWW loginRequest = new WWW(ServiceURL.BaseURL + CountryStateCityURL, form);
-        yield return loginRequest;
+        WWW request = new WWW(ServiceURL.BaseURL + CountryStateCityURL, form);
+        yield return request;
 
-        Debug.Log("Checking for response.." + loginRequest.text);
-        var loginResponse = JSON.Parse(loginRequest.text);
-        if (loginResponse == null) yield break;
+        Debug.Log("Checking for response.." + request.text);
+        var response = JSON.Parse(request.text);
+        if (response == null) yield break;
        
-        var status = loginResponse["status"].AsInt;
+        var status = response["status"].AsInt;
         if (status == 0)
         {
 
-            var msg = loginResponse["msg"].Value;
+            var msg = response["msg"].Value;
             Debug.Log("Check for error" + msg);
 
         }
@@ -1197,7 +1196,7 @@ public class InputFieldsValue : MonoBehaviour
         {
             StateFlag = true;
             Debug.Log("Setting StateFlag true");
-            GetData1 = loginResponse["location"].AsArray;
+            GetData1 = response["location"].AsArray;
             foreach (var item in GetData1.Childs)
             {
                 Debug.Log("state_id" + item["state_id"].AsInt);
@@ -1467,11 +1466,9 @@ public class InputFieldsValue : MonoBehaviour
         {
             Debug.Log("geting not error in terms of rofile pic ");
             Texture2D texture = www.texture;
-            int h = texture.height;
-            int w = texture.width;
             // The rect covers the whole texture, and Vector2.zero puts the pivot at the
             // bottom-left corner.
-            profilePic_profileEdit.sprite = Sprite.Create(texture, new Rect(0, 0, w, h), Vector2.zero);
+            profilePic_profileEdit.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
 
         }
         else

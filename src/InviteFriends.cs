@@ -114,7 +114,7 @@ public class InviteFriends : MonoBehaviour
         string[] picUrls = dataObject.GetUtfStringArray("picUrls");
         for (int i = 0; userIds != null && i < userIds.Length; i++)
         {
-            GameObject friend = Instantiate(FriendPrefab) as GameObject;
+            GameObject friend = Instantiate(FriendPrefab);
             friend.transform.SetParent(FriendsParent.transform, false);
             rows.Add(friend);
             InvitedFriendsInfo info = friend.GetComponent<InvitedFriendsInfo>();
@@ -128,7 +128,7 @@ public class InviteFriends : MonoBehaviour
                 info.SelectionButton.isOn = true;
             }
 
-            GameObject invitable = Instantiate(InvitableFriendPrefab) as GameObject;
+            GameObject invitable = Instantiate(InvitableFriendPrefab);
             invitable.transform.SetParent(InvitableFriendsParent.transform, false);
             rows.Add(invitable);
             // An unanswered request (status 0) is not a friend yet and cannot be invited.
@@ -140,7 +140,7 @@ public class InviteFriends : MonoBehaviour
         string[] twitterPicUrls = dataObject.GetUtfStringArray("twitterPicUrls");
         for (int i = 0; twitterIds != null && i < twitterIds.Length; i++)
         {
-            GameObject entry = Instantiate(TwitterEntryPrefab) as GameObject;
+            GameObject entry = Instantiate(TwitterEntryPrefab);
             entry.GetComponent<TwitterEntry>().SetData(twitterNames[i], twitterIds[i], twitterPicUrls[i]);
             entry.transform.SetParent(TwitterParent.transform, false);
             entry.SetActive(true);

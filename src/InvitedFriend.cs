@@ -34,9 +34,9 @@ public class InvitedFriend : MonoBehaviour
        // The name and id lists in UserData run in parallel, so the index is found before removal.
        // With duplicate names both calls hit the first match. An unknown name gives -1 and
        // RemoveAt throws.
-       int ID = UserData.NameOfSelectedFriend.IndexOf(PlayerName.text);
+       int index = UserData.NameOfSelectedFriend.IndexOf(PlayerName.text);
         UserData.NameOfSelectedFriend.Remove(PlayerName.text);
-        UserData.IDOfSelectedFriend.RemoveAt(ID);
+        UserData.IDOfSelectedFriend.RemoveAt(index);
         Debug.Log("UserData.IDOfSelectedFriend.Count " + UserData.IDOfSelectedFriend.Count);
         Destroy(gameObject);
         Debug.Log("UserData.NameOfSelectedFriend count : "+UserData.NameOfSelectedFriend.Count);

@@ -54,7 +54,7 @@ public class InvitedFriendsTable : MonoBehaviour {
 			GameType[0],InvitedbyList[0],MinPlayers[0]+"/"+MaxPlayers[0],TableRequestStatus[0],RequestIds[0]);
 		for (int i = 1; i < TableNames.Count; i++) {
 			Debug.Log("iiii : "+i);
-			GameObject CloneTableItem = Instantiate(TableItem) as GameObject;
+			GameObject CloneTableItem = Instantiate(TableItem);
 			CloneTableItem.GetComponent<InviteTableController>().AssignValues(TableNames[i],BlindList[i],BuyInList[i],
 				GameType[i],InvitedbyList[i],MinPlayers[i]+"/"+MaxPlayers[i],TableRequestStatus[i],RequestIds[i]);
 			// false keeps the clone's local layout under the parent rather than its world

@@ -37,25 +37,25 @@ public class SettingBtnPopUp : MonoBehaviour {
     {
         try
         {
-            GameObject m_SoundHandler = GameObject.Find("SoundHandler");
+            GameObject soundHandler = GameObject.Find("SoundHandler");
             if (PlayerPrefs.GetInt("SetSound", 1) == 1)
             {
-                if (m_SoundHandler != null)
+                if (soundHandler != null)
                 {
-                    AudioSource m_AudioSrc = m_SoundHandler.GetComponent<AudioSource>();
+                    AudioSource audioSource = soundHandler.GetComponent<AudioSource>();
                     bool isOn = true;
                     SoundBtn.GetComponent<Toggle>().isOn = isOn;
-                    m_AudioSrc.enabled = isOn;
+                    audioSource.enabled = isOn;
                 }
             }
             else
             {
-                if (m_SoundHandler != null)
+                if (soundHandler != null)
                 {
-                    AudioSource m_AudioSrc = m_SoundHandler.GetComponent<AudioSource>();
+                    AudioSource audioSource = soundHandler.GetComponent<AudioSource>();
                     bool isOn = false;
                     SoundBtn.GetComponent<Toggle>().isOn = isOn;
-                    m_AudioSrc.enabled = isOn;
+                    audioSource.enabled = isOn;
                 }
             }
             if (PlayerPrefs.GetInt("Vibration", 1) == 1)
@@ -110,11 +110,11 @@ public class SettingBtnPopUp : MonoBehaviour {
     /// </summary>
     public void OnValueChangeOfSoundBtn()
     {
-        GameObject m_SoundHandler = GameObject.Find("SoundHandler");
-        if (m_SoundHandler != null)
+        GameObject soundHandler = GameObject.Find("SoundHandler");
+        if (soundHandler != null)
         {
-            m_SoundHandler.GetComponent<AudioSource>().enabled = SoundBtn.GetComponent<Toggle>().isOn;
-            if (m_SoundHandler.GetComponent<AudioSource>().enabled)
+            soundHandler.GetComponent<AudioSource>().enabled = SoundBtn.GetComponent<Toggle>().isOn;
+            if (soundHandler.GetComponent<AudioSource>().enabled)
             {
                 // The sprite goes on the first Image found on the toggle or its children.
                 SoundBtn.GetComponentInChildren<Image>(true).sprite = onSprite;
