@@ -116,13 +116,13 @@ public class InputFieldsValue : MonoBehaviour
     public string CurrencyName;
     public string recoveryName;
 
-    public JSONArray GetData;
-    public JSONArray GetData1;
-    public JSONArray GetData2;
-    public JSONArray GetData3;
-    public JSONArray GetData4;
-    public JSONArray GetData5;
-    public JSONArray GetData6;
+    public JSONArray CountryData;
+    public JSONArray StateData;
+    public JSONArray CityData;
+    public JSONArray GenderData;
+    public JSONArray LanguageData;
+    public JSONArray CurrencyData;
+    public JSONArray RecoveryQuestionData;
 
     public bool StateFlag = false;
 
@@ -556,8 +556,8 @@ public class InputFieldsValue : MonoBehaviour
             if (status == 1)
             {
 
-                GetData6 = response["master_options"].AsArray;
-                foreach (var item in GetData6.Childs)
+                RecoveryQuestionData = response["master_options"].AsArray;
+                foreach (var item in RecoveryQuestionData.Childs)
                 {
                     RecoveryQuestion_id.Add(item["id"].AsInt);
                     RecoveryQuestion_string.Add(item["option_name"].Value);
@@ -597,8 +597,8 @@ public class InputFieldsValue : MonoBehaviour
             }
             if (status == 1)
             {
-                GetData5 = response["master_options"].AsArray;
-                foreach (var item in GetData5.Childs)
+                CurrencyData = response["master_options"].AsArray;
+                foreach (var item in CurrencyData.Childs)
                 {
                     currency_id.Add(item["id"].AsInt);
                     currency_string.Add(item["option_name"].Value);
@@ -641,9 +641,9 @@ public class InputFieldsValue : MonoBehaviour
             if (status == 1)
             {
 
-                GetData4 = response["master_options"].AsArray;
+                LanguageData = response["master_options"].AsArray;
 
-                foreach (var item in GetData4.Childs)
+                foreach (var item in LanguageData.Childs)
                 {
                     language_id.Add(item["id"].AsInt);
                     language_string.Add(item["option_name"].Value);
@@ -682,9 +682,9 @@ public class InputFieldsValue : MonoBehaviour
             }
             if (status == 1)
             {
-                GetData3 = response["master_options"].AsArray;
+                GenderData = response["master_options"].AsArray;
 
-                foreach (var item in GetData3.Childs)
+                foreach (var item in GenderData.Childs)
                 {
                     Gender_id.Add(item["id"].AsInt);
                     Gender_string.Add(item["option_name"].Value);
@@ -885,8 +885,8 @@ public class InputFieldsValue : MonoBehaviour
             }
             else if (status == 1)
             {
-                GetData = response["location"].AsArray;
-                foreach (var item in GetData.Childs)
+                CountryData = response["location"].AsArray;
+                foreach (var item in CountryData.Childs)
                 {
                     Country_id.Add(item["country_id"].AsInt);
                     Country_string.Add(item["country_name"].Value);
@@ -1152,8 +1152,8 @@ public class InputFieldsValue : MonoBehaviour
         else if (status == 1)
         {
             CityFlag = true;
-            GetData2 = response["location"].AsArray;
-            foreach (var item in GetData2.Childs)
+            CityData = response["location"].AsArray;
+            foreach (var item in CityData.Childs)
             {
                 City_id.Add(item["city_id"].AsInt);
                 City_string.Add(item["city_name"].Value);
@@ -1196,8 +1196,8 @@ public class InputFieldsValue : MonoBehaviour
         {
             StateFlag = true;
             Debug.Log("Setting StateFlag true");
-            GetData1 = response["location"].AsArray;
-            foreach (var item in GetData1.Childs)
+            StateData = response["location"].AsArray;
+            foreach (var item in StateData.Childs)
             {
                 Debug.Log("state_id" + item["state_id"].AsInt);
                 Debug.Log("state_name" + item["state_name"].Value);
